@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+public class HandleOffMeshLinks : MonoBehaviour
+{
+    NavMeshAgent agent;
+    Animator anim;
+
+	void Start ()
+    {
+        agent = GetComponent<NavMeshAgent>();
+        anim = GetComponent<Animator>();
+	}
+	
+	void Update ()
+    {
+		// Sets onAir while the agent is crossing a navigation-mesh link.
+		if(agent.isOnOffMeshLink)
+        {
+            anim.SetBool("onAir", true);
+        }
+	}
+}

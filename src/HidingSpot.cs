@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Both callbacks are empty, so this component does nothing per frame.
+/// </summary>
+public class HidingSpot : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start ()
+    {
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+		
+	}
+}
