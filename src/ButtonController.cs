@@ -1,5 +1,4 @@
 using UnityEngine;
-using CnControls;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.CrossPlatformInput;
 
 /// <summary>
 /// Camera rig that follows its target and turns from mouse or Control Freak 2 drag input. While
