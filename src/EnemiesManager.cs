@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The level's one enemy manager. It holds the enemy lists and starts and ticks the dog, which
+/// does not start itself. The enemies are ticked by EnemyAI_Optimization, not here.
+/// </summary>
+public class EnemiesManager : MonoBehaviour
+{
+	public static EnemiesManager Instance;
+
+	public List<EnemyAI> AllEnemies = new List<EnemyAI>();
+
+	public List<EnemyAI> toTick = new List<EnemyAI>();
+
+	public List<EnemyAI> overrideUpdateOrder = new List<EnemyAI>();
+
+	public DogScript dog;
+
+	public DogSigth dogSight;
+
+	public static EnemiesManager GetInstance()
+	{
+		if (Instance == null)
+		{
+			Instance = FindObjectOfType<EnemiesManager>();
+			if (Instance == null)
+			{
+				Instance = new GameObject("EnemiesManager").AddComponent<EnemiesManager>();
+			}
+		}
+		return Instance;
+	}
+
+	private void Awake()
+	{
+		Instance = this;
+		// Found now, before a cutscene can switch them off.
+		if (dog == null)
+		{
+			dog = FindObjectOfType<DogScript>();
+		}
+		if (dogSight == null)
+		{
+			dogSight = FindObjectOfType<DogSigth>();
+		}
+		if (dog)
+		{
+			dog.AwakeInit();
+		}
+		if (dogSight)
+		{
+			dogSight.Init();
+		}
+	}
+
+	private void Update()
+	{
+		if (dog && dog.gameObject.activeInHierarchy)
+		{
+			dog.Tick();
+		}
+		if (dogSight && dogSight.gameObject.activeInHierarchy)
+		{
+			dogSight.Tick();
+		}
+	}
+}
