@@ -758,9 +758,9 @@ public class HandleShooting : MonoBehaviour {
             else if (hit.transform.gameObject.gameObject.name == "mixamorig:Head" && hit.transform.root.gameObject.GetComponent<CharacterStats>() && !hit.transform.root.gameObject.GetComponent<CharacterStats>().DogAttacking && (hit.transform.root.GetComponent<CharacterStats>().health > 0f))
             {
                 PlayerAutoTargetSight.Instance.DisableAutoTarget();
-                if (hit.transform.GetComponent<CharacterStats>().MainObjective)
+                if (hit.transform.root.GetComponent<CharacterStats>().MainObjective)
                 {
-                    hit.transform.GetComponentInChildren<PointCollision>().BulletHitObjective();
+                    hit.transform.root.GetComponentInChildren<PointCollision>().BulletHitObjective();
                 }
 
                 HeadShootObj.gameObject.SetActive(true);
@@ -832,9 +832,9 @@ public class HandleShooting : MonoBehaviour {
 
             else if (hit.transform.gameObject.gameObject.tag == "Flesh" && hit.transform.root.gameObject.GetComponent<CharacterStats>() && !hit.transform.root.gameObject.GetComponent<CharacterStats>().DogAttacking && (hit.transform.root.GetComponent<CharacterStats>().health > 0f))
             {
-                if (hit.transform.GetComponent<CharacterStats>().MainObjective)
+                if (hit.transform.root.GetComponent<CharacterStats>().MainObjective)
                 {
-                    hit.transform.GetComponentInChildren<PointCollision>().BulletHitObjective();
+                    hit.transform.root.GetComponentInChildren<PointCollision>().BulletHitObjective();
                 }
 
                 hit.transform.root.gameObject.GetComponent<CharacterStats>().health -= WeaponManager.Instance.ReturnCurrentWeapon().Damage;
