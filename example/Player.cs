@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Plays a player's input lines against the running scene and tells what changed on screen and in the speakers.
+/// Lines: "press Component.Method [arg]" (a UI button wired to that public method), "down Object" / "up Object"
+/// (pointer on a UI object), "key Escape", "axis Horizontal 1", "mouse 0 down|up", "wait 2", "show".
+/// </summary>
+public class Player
+{
+    readonly Dictionary<string, string> texts = new Dictionary<string, string>();
+    readonly HashSet<string> panels = new HashSet<string>();
+    string scene = "";
+    int records;
+
+    /// <summary>Runs one input line and returns what the player sees and hears change.</summary>
+    public List<string> Do(string line)
+    {
+        var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#")) return new List<string>();
+        switch (words[0])
+        {
+            case "press": Press(words[1], words.Length > 2 ? words[2] : null); Engine.Step(); break;
+            case "down": Pointer(words[1], true); Engine.Step(); break;
+            case "up": Pointer(words[1], false); Engine.Step(); break;
+            case "key": Input.PressKey(Enum.Parse<KeyCode>(words[1])); Engine.Step(); Engine.Step(); break;
+            case "axis": Input.SetAxis(words[1], Num(words[2])); Engine.Step(); break;
+            case "mouse": Input.SetMouseButton(int.Parse(words[1]), words[2] == "down"); Engine.Step(); break;
+            case "wait": Engine.Run(Num(words[1])); break;
+            case "show": texts.Clear(); panels.Clear(); scene = ""; break;
+            default: throw new ArgumentException("unknown input: " + line);
+        }
+        return Changes();
+    }
+
+    static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    /// <summary>Calls the public method a Unity Button would be wired to, on the first live component of that type.</summary>
+    public static void Press(string target, string arg = null)
+    {
+        var parts = target.Split('.');
+        var component = Live().SelectMany(g => g.GetComponents<MonoBehaviour>())
+            .FirstOrDefault(c => c.GetType().Name == parts[0] && c.enabled)
+            ?? throw new ArgumentException("no active " + parts[0] + " in the scene");
+        var method = component.GetType().GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance)
+            ?? throw new ArgumentException(parts[0] + " has no public " + parts[1]);
+        var args = method.GetParameters().Select(p => Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+        method.Invoke(component, args);
+    }
+
+    /// <summary>Pointer down or up on the active object of that name.</summary>
+    public static void Pointer(string name, bool down)
+    {
+        var target = Live().FirstOrDefault(g => g.name == name) ?? throw new ArgumentException("no active " + name);
+        foreach (var c in target.GetComponents<MonoBehaviour>())
+        {
+            if (down && c is IPointerDownHandler d) d.OnPointerDown(new PointerEventData(null));
+            if (!down && c is IPointerUpHandler u) u.OnPointerUp(new PointerEventData(null));
+        }
+    }
+
+    static IEnumerable<GameObject> Live() => Engine.Objects.Where(g => g != null && g.activeInHierarchy);
+
+    static bool IsUi(GameObject g) => g.transform.root.GetComponent<Canvas>() != null;
+
+    static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
+
+    /// <summary>The scene loaded, panels shown and hidden, visible texts, and what was recorded since the last call.</summary>
+    public List<string> Changes()
+    {
+        var output = new List<string>();
+        var active = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+        if (active != scene)
+        {
+            scene = active;
+            texts.Clear();
+            panels.Clear();
+            output.Add("scene " + scene);
+        }
+        var shown = new HashSet<string>(Live().Where(g => IsUi(g) && g.name.Contains("Panel")).Select(Path));
+        foreach (var p in shown.Where(p => !panels.Contains(p))) output.Add("shown " + p);
+        foreach (var p in panels.Where(p => !shown.Contains(p))) output.Add("hidden " + p);
+        panels.Clear();
+        panels.UnionWith(shown);
+        var now = new Dictionary<string, string>();
+        foreach (var g in Live().Where(IsUi))
+        {
+            var t = g.GetComponent<Text>();
+            if (t != null && t.enabled && !string.IsNullOrEmpty(t.text)) now[Path(g)] = t.text;
+        }
+        foreach (var kv in now.Where(kv => !texts.TryGetValue(kv.Key, out var old) || old != kv.Value))
+            output.Add("text " + kv.Key + ": " + kv.Value);
+        texts.Clear();
+        foreach (var kv in now) texts[kv.Key] = kv.Value;
+        if (records > Engine.Records.Count) records = 0;
+        output.AddRange(Engine.Records.Skip(records));
+        records = Engine.Records.Count;
+        return output;
+    }
+}

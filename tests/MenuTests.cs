@@ -1,0 +1,159 @@
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+    [Fact]
+    public void J1_ChoosingAnUnlockedStageSavesItAndOpensWeaponSelection()
+    {
+        var player = Play.Open("MainMenu");
+        player.Do("press StagesSelectionWithAnimation.NextStage");
+        player.Do("press LevelButtonHandler.CityLevel_1");
+        var seen = player.Do("wait 1");
+
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelSelected"));
+        Assert.Equal("2", PlayerPrefs.GetString("LevelName"));
+        Assert.Contains("hidden Canvas/LevelSelectionPanel", seen);
+        Assert.Contains("shown Canvas/WeaponSelectionPanel/PrimaryWeaponPanel", seen);
+    }
+
+    [Theory]
+    [InlineData(0, 1, "1")]
+    [InlineData(3, 4, "4")]
+    [InlineData(4, 5, "1")]
+    [InlineData(6, 7, "3")]
+    [InlineData(15, 16, "1")]
+    public void J1_StageCounterMapsToLevelAndScene(int counter, int level, string scene)
+    {
+        Play.Open("MainMenu");
+        StagesSelectionWithAnimation.Counter = counter;
+        Player.Press("LevelButtonHandler.CityLevel_1");
+        Assert.Equal(level, PlayerPrefs.GetInt("LevelSelected"));
+        Assert.Equal(scene, PlayerPrefs.GetString("LevelName"));
+    }
+
+    [Fact]
+    public void J1_StageWhosePreviousLevelIsNotCompletedChangesNothing()
+    {
+        var player = Play.Open("MainMenu");
+        PlayerPrefs.SetInt("Level2Completed", 0);
+        player.Do("press StagesSelectionWithAnimation.NextStage");
+        player.Do("press StagesSelectionWithAnimation.NextStage");
+        player.Do("press LevelButtonHandler.CityLevel_1");
+        player.Do("wait 1");
+
+        Assert.Equal(0, PlayerPrefs.GetInt("LevelSelected"));
+        Assert.True(Play.Shown("LevelSelectionPanel"));
+        Assert.False(Play.Shown("WeaponSelectionPanel"));
+    }
+
+    [Fact]
+    public void J2_WeaponSelectionSavesPrimaryThenSecondaryAndFadesToDifficulty()
+    {
+        var player = Play.Open("MainMenu");
+        player.Do("press LevelButtonHandler.CityLevel_1");
+        player.Do("wait 1");
+        player.Do("press Button_Which_Show_Weapon_OneByOne.PreviousButton");
+        Assert.True(Play.Shown("WeaponPreview7"));
+        player.Do("press Button_Which_Show_Weapon_OneByOne.SecondaryWeaponActive");
+        Assert.Equal(7, PlayerPrefs.GetInt("WeaponSelectedIndex"));
+        Assert.True(Play.Shown("SecondaryWeaponPanel"));
+
+        player.Do("press Button_Which_Show_Weapon_OneByOne.NextButton");
+        player.Do("press Button_Which_Show_Weapon_OneByOne.SelectButton");
+        var seen = player.Do("wait 1");
+
+        Assert.Equal(1, PlayerPrefs.GetInt("SWeaponSelectedIndex"));
+        Assert.Contains("shown Canvas/DifficultyPanel", seen);
+    }
+
+    [Fact]
+    public void J2_LockedWeaponShowsItsNoticeAndCannotBeConfirmed()
+    {
+        var player = Play.Open("MainMenu");
+        for (int level = 1; level <= 16; level++) PlayerPrefs.SetInt("Level" + level + "Completed", 0);
+        player.Do("press LevelButtonHandler.CityLevel_1");
+        player.Do("wait 1");
+
+        var seen = player.Do("press Button_Which_Show_Weapon_OneByOne.NextButton");
+        Assert.Contains("text Canvas/WeaponSelectionPanel/PrimaryWeaponPanel/LockText: UNLOCK AT LEVEL 3", seen);
+        Assert.Equal(Color.green, Play.Find("Thumbnail2").GetComponent<UnityEngine.UI.Image>().color);
+
+        player.Do("press Button_Which_Show_Weapon_OneByOne.SecondaryWeaponActive");
+        Assert.Equal(0, PlayerPrefs.GetInt("WeaponSelectedIndex"));
+        Assert.False(Play.Shown("SecondaryWeaponPanel"));
+
+        player.Do("press Button_Which_Show_Weapon_OneByOne.NextButton");
+        Assert.True(Play.Shown("WeaponPreview3"));
+        player.Do("press Button_Which_Show_Weapon_OneByOne.NextButton");
+        player.Do("press Button_Which_Show_Weapon_OneByOne.NextButton");
+        player.Do("press Button_Which_Show_Weapon_OneByOne.NextButton");
+        player.Do("press Button_Which_Show_Weapon_OneByOne.NextButton");
+        player.Do("press Button_Which_Show_Weapon_OneByOne.NextButton");
+        player.Do("press Button_Which_Show_Weapon_OneByOne.NextButton");
+        Assert.True(Play.Shown("WeaponPreview1"));
+        Assert.False(Play.Shown("LockText"));
+    }
+
+    [Theory]
+    [InlineData("Easy", 0)]
+    [InlineData("Medium", 1)]
+    [InlineData("Hard", 2)]
+    public void J3_DifficultyIsSavedAndTheChosenLevelLoads(string button, int difficulty)
+    {
+        var player = Play.Open("MainMenu");
+        player.Do("press StagesSelectionWithAnimation.NextStage");
+        player.Do("press LevelButtonHandler.CityLevel_1");
+        var seen = player.Do("press ButtonScript." + button);
+
+        Assert.Equal(difficulty, PlayerPrefs.GetInt("DifficultyLevel"));
+        Assert.Equal(1, PlayerPrefs.GetInt("FirstTime"));
+        Assert.Contains("scene: 2", seen);
+        Assert.Equal("2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void J3_SettingButtonsSaveDifficultyWithoutLoading()
+    {
+        var player = Play.Open("MainMenu");
+        player.Do("press ButtonScript.Hard_Setting");
+        Assert.Equal(2, PlayerPrefs.GetInt("DifficultyLevel"));
+        player.Do("press ButtonScript.Medium_Setting");
+        Assert.Equal(1, PlayerPrefs.GetInt("DifficultyLevel"));
+        Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void J17_MenuPanelsUrlsQuitBackKeyAndUnpaidNoAds()
+    {
+        var player = Play.Open("MainMenu");
+        Assert.Contains("shown Canvas/QuitPanel", player.Do("press ButtonScript.Quit"));
+        player.Do("press ButtonScript.Quit_No");
+        Assert.Contains("hidden Canvas/QuitPanel", player.Do("wait 1"));
+        Assert.Contains(player.Do("press ButtonScript.Quit_Yes"), l => l.StartsWith("quit"));
+
+        player.Do("press ButtonScript.RateUsMenu");
+        var rated = player.Do("press ButtonScript.RateUsButton");
+        Assert.Contains(rated, l => l.StartsWith("url: https://play.google.com/store/apps/details?id="));
+        Assert.Contains("hidden Canvas/RateUsPanel", rated);
+        Assert.Equal(1, PlayerPrefs.GetInt("UserRateIt"));
+
+        var store = player.Do("press ButtonScript.VisitStorePanel");
+        Assert.Contains("shown Canvas/StorePanel", store);
+        Assert.Contains(player.Do("press ButtonScript.Yes_VisitStore"), l => l.StartsWith("url: https://play.google.com/store/apps/developer"));
+
+        Assert.Contains("ad: purchase no_ads: unpaid", player.Do("press ButtonScript.NoAds"));
+        Assert.NotEqual(1, PlayerPrefs.GetInt("RemoveADDS"));
+        Assert.NotEqual(1, PlayerPrefs.GetInt("RemoveAds"));
+
+        Assert.Contains("scene Loading", player.Do("key Escape"));
+    }
+
+    [Fact]
+    public void J21_MenuAsksForAdsThroughTheStandIns()
+    {
+        Play.Open("MainMenu");
+        Assert.Contains("ad: StartApp loadAd", Engine.Records);
+        Assert.Contains("ad: Unity Ads Initialize YOUR_UNITY_ADS_GAME_ID", Engine.Records);
+    }
+}

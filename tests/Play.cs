@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts a scene the way the start does, from a clean engine and with the game's static fields as they were when
+/// the program began.
+/// </summary>
+public static class Play
+{
+    static readonly List<(FieldInfo field, object value)> statics = typeof(StateManager).Assembly.GetTypes()
+        .Where(t => !t.IsGenericTypeDefinition)
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly)
+        .Select(f => (f, f.GetValue(null))).ToList();
+
+    public static Player Open(string scene, params (string key, int value)[] prefs)
+    {
+        Engine.Reset();
+        foreach (var (field, value) in statics) field.SetValue(null, value);
+        Scenes.Install();
+        foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
+        Engine.OpenScene(scene);
+        Engine.Step();
+        var player = new Player();
+        player.Changes();
+        return player;
+    }
+
+    public static GameObject Find(string name) => Engine.Objects.First(g => g != null && g.name == name);
+
+    public static string Text(string name) => Find(name).GetComponent<Text>().text;
+
+    public static bool Shown(string name) => Find(name).activeInHierarchy;
+}
