@@ -48,19 +48,19 @@ public static partial class LevelScene
         var health = B.Ui("HealthBar", c);
         health.GetComponent<Image>().type = Image.Type.Filled;
         p.Player.GetComponent<PlayerHealth>().HealthBar = health.GetComponent<Image>();
-        p.WeaponText = B.Label("WeaponText", c).gameObject;
-        p.WeaponIcons = B.Obj("WeaponIcon", c);
-        foreach (var id in WeaponIds) B.Ui(id, p.WeaponIcons, false, id + "_Icon");
+        var weaponText = B.Label("WeaponText", c).gameObject;
+        // One icon a weapon, named by its weaponID.
+        var weaponIcons = B.Obj("WeaponIcon", c);
+        foreach (var id in WeaponIds) B.Ui(id, weaponIcons, false, id + "_Icon");
         var enemiesLeft = B.Obj("EnemiesLeft", c, false);
         p.EnemiesLeft = B.Label("Count", enemiesLeft);
-        p.HeadShot = B.Label("HeadShot", c, "HEADSHOT", false).gameObject;
         var shooting = p.Player.GetComponent<HandleShooting>();
-        shooting.CanvasWeaponText = p.WeaponText;
-        shooting.CanvasWeaponImage = p.WeaponIcons;
-        shooting.HeadShootObj = p.HeadShot;
+        shooting.CanvasWeaponText = weaponText;
+        shooting.CanvasWeaponImage = weaponIcons;
+        shooting.HeadShootObj = B.Label("HeadShot", c, "HEADSHOT", false).gameObject;
         var weapons = p.Player.GetComponent<WeaponManager>();
-        weapons.CanvasWeaponText = p.WeaponText;
-        weapons.CanvasWeaponImage = p.WeaponIcons;
+        weapons.CanvasWeaponText = weaponText;
+        weapons.CanvasWeaponImage = weaponIcons;
 
         var fire = Button("FireButton", c, true);
         fire.AddComponent<FireButton>();
@@ -68,7 +68,8 @@ public static partial class LevelScene
         var twoGun = Button("TwoGunButton", c, true);
         var jump = Button("JumpButton", c, true);
         var next = Button("SwitchButton", c, true);
-        p.DogAttackButton = Button("DogAttackButton", c, true, false);
+        // Not under Controls: the cutscene's restore loop needs it active in the hierarchy as soon as it is switched on.
+        p.DogAttackButton = Button("DogAttackButton", p.Canvas, true, false);
         p.DogSight.DogAttackButton = p.DogAttackButton;
         var time = Button("TimeButton", c, true);
         B.Label("Charges", time, "2");
@@ -182,7 +183,8 @@ public static partial class LevelScene
         d.CameraObjPos = camera;
         d.ControlFreakCanvas = p.ControlFreak;
         d.Text = new string[lines];
-        d.ObjectWhichYouWantToDisable = new[] { p.Controls, p.MiniMap };
+        // The dog button comes first: the restore loop reads its Image right after switching the first entry back on.
+        d.ObjectWhichYouWantToDisable = new[] { p.DogAttackButton, p.Controls, p.MiniMap };
         d.OkTexture = B.Sprite("Ok");
         d.Everything = -1;
         d.Nothing = 0;

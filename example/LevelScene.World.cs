@@ -32,8 +32,9 @@ public static partial class LevelScene
                 Outpost(p, level, start);
             else
             {
+                // A guard with his back to the start: killing him ends the level (no other objective).
                 var enemies = Enemies(p, level, new GameObject[0], null);
-                Enemy("Guard", enemies, start + new Vector3(0, 0, 15), 180);
+                Enemy("Guard", enemies, start + new Vector3(0, 0, 15), 0);
             }
         }
     }
@@ -66,6 +67,8 @@ public static partial class LevelScene
         // EnemyAI brings its four behaviours along (RequireComponent).
         e.AddComponent<EnemyAI>().excludeLayers = EnemySightMask;
         e.GetComponent<CommonBehavior>().patrolPoints = patrol;
+        // 2% of the player's health bar a hit, a shot each half second.
+        e.GetComponent<AttackBehavior>().damage = 2;
         e.AddComponent<Animator>().Play("Idle");
         e.AddComponent<NavMeshAgent>().stoppingDistance = 0.5f;
         var capsule = e.AddComponent<CapsuleCollider>();
@@ -112,7 +115,8 @@ public static partial class LevelScene
         var a = B.Obj("A", patrol, o + new Vector3(4, 0, 30)).transform;
         var b = B.Obj("B", patrol, o + new Vector3(-8, 0, 30)).transform;
         var enemies = Enemies(p, level, goals, point);
-        Enemy("Guard", enemies, o + new Vector3(0, 0, 14), 180);
+        // The guard has his back to the player's start, so nobody sees the player while the cutscene runs.
+        Enemy("Guard", enemies, o + new Vector3(0, 0, 14), 0);
         Enemy("Patrol", enemies, o + new Vector3(4, 0, 30), 270, a, b);
         var officer = Enemy("Officer", enemies, o + new Vector3(-10, 0, 22), 180);
         officer.GetComponent<CharacterStats>().MainObjective = true;
@@ -195,11 +199,12 @@ public static partial class LevelScene
         operatorObj.AddComponent<Animator>();
         operatorObj.AddComponent<RagdollEnable>();
 
-        // A pistol on the ground: walking over it adds Weapons[2] as the third slot and equips it.
+        // A pistol on the ground: walking over it adds Weapons[1] as the third slot. EquibWeapon switches to slot
+        // WeaponIndex (the primary's slot 1) and asks for the next weapon, which is the one just added.
         var pickup = B.Obj("WeaponPickup", level, o + new Vector3(-4, 0, 0));
         pickup.layer = Triggers;
         Trigger(pickup, 1);
-        pickup.AddComponent<EquibWeapon>().WeaponIndex = 2;
+        pickup.AddComponent<EquibWeapon>().WeaponIndex = 1;
         pickup.AddComponent<bl_MiniMapItem>();
 
         // Props near the start are switched off when the level begins; lamps toggled by their renderers.
@@ -221,6 +226,9 @@ public static partial class LevelScene
     /// </summary>
     static void TutorialLevel(Parts p, GameObject level, GameObject enemies)
     {
+        // The tutorial's shooting target stands straight ahead with its back turned, beyond the auto-target sight
+        // (25), which would stop the free look the drag steps need; the dog step's enemy stays off until that step.
+        Enemy("Target", enemies, Start(1) + new Vector3(0, 0, 30), 0);
         var target = Enemy("DogTarget", enemies, new Vector3(-117, -13.198f, 77), 180);
         target.SetActive(false);
         var tutorial = B.Obj("Tutorial", level);

@@ -14,7 +14,7 @@ public static partial class LevelScene
     // The player's shots hit everything but triggers, the player and the dog.
     const int ShotMask = ~((1 << Triggers) | (1 << PlayerLayer) | (1 << DogLayer));
 
-    // What enemy sight and shots may hit: walls and ground (0) and the player.
+    // What enemy sight and shots may hit: walls (0) and the player.
     const int EnemySightMask = (1 << 0) | (1 << PlayerLayer);
 
     /// <summary>The objects the parts of the scene hand to each other while it is composed.</summary>
@@ -22,7 +22,7 @@ public static partial class LevelScene
     {
         public GameObject PlayerSetup, Player, Rig, Camera, ZoomCollider, AutoTarget, Dog, CameraTarget;
         public DogSigth DogSight;
-        public GameObject Canvas, Controls, ControlFreak, MiniMap, DogAttackButton, WeaponText, WeaponIcons, HeadShot;
+        public GameObject Canvas, Controls, ControlFreak, MiniMap, DogAttackButton;
         public GameObject KillAllObjective, OfficerDown, PointReached, TutorialPanel, TutorialText;
         public UnityEngine.UI.Text EnemiesLeft;
         public GameObject[] TutorialButtons, TutorialHints;
@@ -65,7 +65,7 @@ public static partial class LevelScene
     static void Manager(Parts p)
     {
         var g = B.Obj("GameManager");
-        g.AddComponent<GameManager>().unitControls = p.Controls;
+        g.AddComponent<GameManager>();
         g.AddComponent<GameOverAndCompleteHandler>();
         var enemies = B.Obj("EnemiesManager").AddComponent<EnemiesManager>();
         enemies.dog = p.Dog.GetComponent<DogScript>();

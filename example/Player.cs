@@ -10,7 +10,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Plays a player's input lines against the running scene and tells what changed on screen and in the speakers.
 /// Lines: "press Component.Method [arg]" (a UI button wired to that public method), "down Object" / "up Object"
-/// (pointer on a UI object), "key Escape", "axis Horizontal 1", "mouse 0 down|up", "wait 2", "show".
+/// (pointer on a UI object), "key Escape", "axis Mouse X 1", "mouse 0 down|up", "wait 2", "pref Aim 1.0" (a setting
+/// saved on the device earlier), "show".
 /// </summary>
 public class Player
 {
@@ -24,22 +25,34 @@ public class Player
     {
         var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0 || words[0].StartsWith("#")) return new List<string>();
+        var before = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
         switch (words[0])
         {
             case "press": Press(words[1], words.Length > 2 ? words[2] : null); Engine.Step(); break;
             case "down": Pointer(words[1], true); Engine.Step(); break;
             case "up": Pointer(words[1], false); Engine.Step(); break;
             case "key": Input.PressKey(Enum.Parse<KeyCode>(words[1])); Engine.Step(); Engine.Step(); break;
-            case "axis": Input.SetAxis(words[1], Num(words[2])); Engine.Step(); break;
+            case "axis": Input.SetAxis(string.Join(" ", words[1..^1]), Num(words[^1])); Engine.Step(); break;
             case "mouse": Input.SetMouseButton(int.Parse(words[1]), words[2] == "down"); Engine.Step(); break;
             case "wait": Engine.Run(Num(words[1])); break;
+            case "pref": Pref(words[1], words[2]); break;
             case "show": texts.Clear(); panels.Clear(); scene = ""; break;
             default: throw new ArgumentException("unknown input: " + line);
         }
+        // A newly loaded scene gets its first frame (its Starts) before the player looks.
+        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != before) Engine.Step();
         return Changes();
     }
 
     static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    /// <summary>A setting already saved on the device from an earlier session (such as the "Aim" sensitivity).</summary>
+    static void Pref(string key, string value)
+    {
+        if (int.TryParse(value, out var i)) PlayerPrefs.SetInt(key, i);
+        else if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var f)) PlayerPrefs.SetFloat(key, f);
+        else PlayerPrefs.SetString(key, value);
+    }
 
     /// <summary>Calls the public method a Unity Button would be wired to, on the first live component of that type.</summary>
     public static void Press(string target, string arg = null)

@@ -42,6 +42,15 @@ public class PlayerAutoTargetSight : MonoBehaviour {
             if (target != null)
                 AutoTargetObj = target.gameObject;
         }
+
+        // Once the rig faces the target it stops turning toward it, until the target clears.
+        if (AutoTargetObj != null)
+        {
+            Vector3 toTarget = AutoTargetObj.transform.position - FreeCameraLook.Instance.transform.position;
+            toTarget.y = 0;
+            if (Vector3.Angle(FreeCameraLook.Instance.transform.forward, toTarget) < 2f)
+                FreeCameraLook.Instance.FalseOnlyOnce();
+        }
     }
 
     public void DisableAutoTarget()
