@@ -1154,9 +1154,8 @@ public class HandleShooting : MonoBehaviour {
                 {
                     int TotalToFill = weaponManager.ReturnCurrentWeapon().weaponStats.maxBullets - weaponManager.ReturnCurrentWeapon().weaponStats.curBullets;
 
-                    // cur + (max - cur) is simply maxBullets, so this branch fills the magazine to
-                    // the weapon's maximum.
-                    a = weaponManager.ReturnCurrentWeapon().weaponStats.curBullets + (TotalToFill);
+                    // Fills what the magazine lacks, as far as the carried rounds go.
+                    a = weaponManager.ReturnCurrentWeapon().weaponStats.curBullets + Mathf.Min(TotalToFill, carryingAmmo);
                 }
 
                 carryingAmmo = TotalBullets - a;
