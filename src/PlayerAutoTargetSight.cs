@@ -43,13 +43,15 @@ public class PlayerAutoTargetSight : MonoBehaviour {
                 AutoTargetObj = target.gameObject;
         }
 
-        // Once the rig faces the target it stops turning toward it, until the target clears.
-        if (AutoTargetObj != null)
+        // Once the rig has caught up with the player and faces the target, it stops turning toward it until the
+        // target clears.
+        FreeCameraLook rig = FreeCameraLook.Instance;
+        if (AutoTargetObj != null && Vector3.Distance(rig.transform.position, rig.target.position) < 0.5f)
         {
-            Vector3 toTarget = AutoTargetObj.transform.position - FreeCameraLook.Instance.transform.position;
+            Vector3 toTarget = AutoTargetObj.transform.position - rig.transform.position;
             toTarget.y = 0;
-            if (Vector3.Angle(FreeCameraLook.Instance.transform.forward, toTarget) < 2f)
-                FreeCameraLook.Instance.FalseOnlyOnce();
+            if (Vector3.Angle(rig.transform.forward, toTarget) < 2f)
+                rig.FalseOnlyOnce();
         }
     }
 
