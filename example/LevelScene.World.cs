@@ -5,8 +5,8 @@ using B = Build;
 /// <summary>
 /// The four environments and the sixteen Level_n objects. Levels 1 and 2 hold an outpost (enemies, an officer to kill,
 /// an extraction point, a bomb with a crate and a jeep beside it, an explosive fuel tank, a turret, cover, a point of
-/// interest, a weapon pickup and props); level 1 adds the tutorial and the enemy its dog step brings in. Levels 3-16
-/// hold one guard each.
+/// interest, a weapon pickup and props); level 1 adds the tutorial, the enemy its dog step brings in and a sentry on a
+/// tower. Levels 3-16 hold one guard each.
 /// </summary>
 public static partial class LevelScene
 {
@@ -222,7 +222,7 @@ public static partial class LevelScene
 
     /// <summary>
     /// Level 1's tutorial: TutorialHandling (with its Localize) and the enemy its dog step switches on in front of the
-    /// spot it moves the player to, (-117, -13.198, 69.69).
+    /// spot it moves the player to, (-117, -13.198, 69.69); and the sentry above that spot.
     /// </summary>
     static void TutorialLevel(Parts p, GameObject level, GameObject enemies)
     {
@@ -241,5 +241,23 @@ public static partial class LevelScene
         p.TutorialButtons.CopyTo(t.TutorialObjs, 2);
         t.Text = new string[11];
         t.EnemyForDogAttack = target;
+
+        // A sentry on a watchtower 10 ahead of the start, a scene root (the headshot reads the CharacterStats on the
+        // root of what it hits): his head sits on the crosshair when the camera is tilted fully up (45°) from the start.
+        B.Obj("Tower", level, Start(1) + new Vector3(0, 0, 10)).AddComponent<MeshRenderer>();
+        var sentry = B.Obj("Sentry", null, Start(1) + new Vector3(0, 9.9f, 10));
+        sentry.transform.rotation = Quaternion.Euler(0, 180, 0);
+        sentry.AddComponent<CharacterStats>().team = 1;
+        sentry.AddComponent<bl_MiniMapItem>();
+        var body = B.Obj("Body", sentry);
+        body.layer = EnemyLayer;
+        body.tag = "Flesh";
+        var capsule = body.AddComponent<CapsuleCollider>();
+        capsule.center = new Vector3(0, 0.6f, 0);
+        capsule.height = 1.2f;
+        capsule.radius = 0.3f;
+        var head = B.Obj("mixamorig:Head", sentry, new Vector3(0, 1.6f, 0));
+        head.layer = EnemyLayer;
+        head.AddComponent<SphereCollider>().radius = 0.3f;
     }
 }

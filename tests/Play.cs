@@ -52,7 +52,11 @@ public static class Play
     public static void SkipCutscene(Player player)
     {
         player.Do("wait 3.5");
-        while (Play.Shown("DialoguePanel")) player.Do("press DialogueHandling.NextButton");
+        while (Play.Shown("DialoguePanel"))
+        {
+            while (!Play.Shown("NextButton")) player.Do("wait 0.5");
+            player.Do("press DialogueHandling.NextButton");
+        }
         player.Do("wait 0.5");
     }
 
