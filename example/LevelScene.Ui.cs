@@ -117,6 +117,7 @@ public static partial class LevelScene
         var markers = B.Obj("Objectives", p.Canvas);
         p.OfficerDown = B.Label("OfficerDown", markers, "Officer eliminated", false).gameObject;
         p.PointReached = B.Label("PointReached", markers, "Extraction point reached", false).gameObject;
+        p.TruckDestroyed = B.Label("TruckDestroyed", markers, "Fuel truck destroyed", false).gameObject;
     }
 
     /// <summary>The objective panel (EnemyCount) and the end and pause panels (ButtonScript).</summary>

@@ -6,7 +6,7 @@ using B = Build;
 /// The four environments and the sixteen Level_n objects. Levels 1 and 2 hold an outpost (enemies, an officer to kill,
 /// an extraction point, a bomb with a crate and a jeep beside it, an explosive fuel tank, a turret, cover, a point of
 /// interest, a weapon pickup and props); level 1 adds the tutorial, the enemy its dog step brings in and a sentry on a
-/// tower. Levels 3-16 hold one guard each.
+/// tower. Level 4 holds a fuel truck to destroy and an extraction point. The other levels hold one guard each.
 /// </summary>
 public static partial class LevelScene
 {
@@ -30,6 +30,8 @@ public static partial class LevelScene
             }
             else if (n == 2)
                 Outpost(p, level, start);
+            else if (n == 4)
+                Depot(p, level, start);
             else
             {
                 // A guard with his back to the start: killing him ends the level (no other objective).
@@ -95,6 +97,35 @@ public static partial class LevelScene
         box.size = size;
         box.center = new Vector3(0, size.y / 2, 0);
         return g;
+    }
+
+    /// <summary>
+    /// Level 4's supply depot: a fuel truck straight ahead (a Tanker: shooting it completes the depot objective and
+    /// shows the extraction point behind the start), and a guard out by the depot.
+    /// </summary>
+    static void Depot(Parts p, GameObject level, Vector3 o)
+    {
+        var objectives = B.Obj("Objectives", level);
+        var extraction = B.Obj("Extraction", objectives, o + new Vector3(0, 0, -8), false);
+        extraction.layer = Triggers;
+        var box = extraction.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = new Vector3(3, 2, 3);
+        box.center = new Vector3(0, 1, 0);
+        extraction.AddComponent<PointCollision>().ObjectiveComplete = p.PointReached;
+        // The objective being worked on (PointCollision.Instance) while the truck stands; its Next is the extraction.
+        var depot = B.Obj("Depot", objectives, o + new Vector3(0, 0, 40)).AddComponent<PointCollision>();
+        depot.Next = extraction;
+        depot.ObjectiveComplete = p.TruckDestroyed;
+
+        var truck = Breakable("FuelTruck", level, o + new Vector3(0, 0, 12), new Vector3(2.5f, 2.5f, 5), out var model, out var wreck);
+        var destroy = truck.AddComponent<ModelDestroy>();
+        destroy.Tanker = true;
+        destroy.Model = model;
+        destroy.DestroyedModel = wreck;
+
+        var enemies = Enemies(p, level, new[] { p.TruckDestroyed, p.PointReached }, null);
+        Enemy("Guard", enemies, o + new Vector3(30, 0, 40), 0);
     }
 
     /// <summary>The outpost of levels 1 and 2, laid out from o with the player coming from o looking along +z.</summary>

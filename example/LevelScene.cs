@@ -23,7 +23,7 @@ public static partial class LevelScene
         public GameObject PlayerSetup, Player, Rig, Camera, ZoomCollider, AutoTarget, Dog, CameraTarget;
         public DogSigth DogSight;
         public GameObject Canvas, Controls, ControlFreak, MiniMap, DogAttackButton;
-        public GameObject KillAllObjective, OfficerDown, PointReached, TutorialPanel, TutorialText;
+        public GameObject KillAllObjective, OfficerDown, PointReached, TruckDestroyed, TutorialPanel, TutorialText;
         public UnityEngine.UI.Text EnemiesLeft;
         public GameObject[] TutorialButtons, TutorialHints;
         public ButtonController Buttons;

@@ -153,6 +153,31 @@ public class WorldTests
         Assert.Equal(1, PlayerPrefs.GetInt("Level3Completed"));
     }
 
+    [Fact]
+    public void J12_ShootingTheFuelTruckCompletesItsObjectiveThenTheExtractionPointEndsTheLevel()
+    {
+        var player = LevelAfterCutscene(4);
+        PlayerPrefs.SetInt("Level4Completed", 0);
+        Assert.False(Live("FuelTruck").transform.Find("Destroyed").gameObject.activeSelf);
+
+        player.Do("down FireButton");
+        var shot = player.Do("wait 1");
+        player.Do("up FireButton");
+        Assert.Contains("text Canvas/Objectives/TruckDestroyed: Fuel truck destroyed", shot);
+        Assert.Contains("sound: Explosion", shot);
+        Assert.True(Play.Find("FuelTruck").transform.Find("Destroyed").gameObject.activeSelf);
+        Assert.Same(Play.Find("Extraction"), PointsCollection.Object);
+        Assert.True(Play.Shown("Extraction"));
+        Assert.False(Play.Shown("LevelCompletePanel"));
+
+        player.Do("axis Vertical -1");
+        var reached = player.Do("wait 2");
+        player.Do("axis Vertical 0");
+        Assert.Contains("text Canvas/Objectives/PointReached: Extraction point reached", reached);
+        Assert.Contains("shown Canvas/LevelCompletePanel", player.Do("wait 2"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Level4Completed"));
+    }
+
     [Theory]
     [InlineData("EnemyCount")]
     [InlineData("EnemyCount1")]
