@@ -17,6 +17,7 @@ public class Player
 {
     readonly Dictionary<string, string> texts = new Dictionary<string, string>();
     readonly HashSet<string> panels = new HashSet<string>();
+    readonly Dictionary<string, Vector3> views = new Dictionary<string, Vector3>();
     string scene = "";
     int records;
 
@@ -36,7 +37,7 @@ public class Player
             case "mouse": Input.SetMouseButton(int.Parse(words[1]), words[2] == "down"); Engine.Step(); break;
             case "wait": Engine.Run(Num(words[1])); break;
             case "pref": Pref(words[1], words[2]); break;
-            case "show": texts.Clear(); panels.Clear(); scene = ""; break;
+            case "show": texts.Clear(); panels.Clear(); views.Clear(); scene = ""; break;
             default: throw new ArgumentException("unknown input: " + line);
         }
         // A newly loaded scene gets its first frame (its Starts) before the player looks.
@@ -84,7 +85,10 @@ public class Player
 
     static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
 
-    /// <summary>The scene loaded, panels shown and hidden, visible texts, and what was recorded since the last call.</summary>
+    /// <summary>
+    /// The scene loaded, panels shown and hidden, visible texts, where the cameras look from, and what was recorded since
+    /// the last call.
+    /// </summary>
     public List<string> Changes()
     {
         var output = new List<string>();
@@ -94,6 +98,7 @@ public class Player
             scene = active;
             texts.Clear();
             panels.Clear();
+            views.Clear();
             output.Add("scene " + scene);
         }
         var shown = new HashSet<string>(Live().Where(g => IsUi(g) && g.name.Contains("Panel")).Select(Path));
@@ -111,6 +116,14 @@ public class Player
             output.Add("text " + kv.Key + ": " + kv.Value);
         texts.Clear();
         foreach (var kv in now) texts[kv.Key] = kv.Value;
+        // Where each live camera looks from, when it has moved by more than half a unit.
+        foreach (var camera in Live().Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled))
+        {
+            var at = camera.transform.position;
+            if (views.TryGetValue(camera.name, out var was) && Vector3.Distance(was, at) <= 0.5f) continue;
+            views[camera.name] = at;
+            output.Add(FormattableString.Invariant($"view {camera.name} at ({at.x:0.#}, {at.y:0.#}, {at.z:0.#})"));
+        }
         if (records > Engine.Records.Count) records = 0;
         output.AddRange(Engine.Records.Skip(records));
         records = Engine.Records.Count;
