@@ -21,29 +21,13 @@ public class EnemiesManager : MonoBehaviour
 
 	public static EnemiesManager GetInstance()
 	{
-		if (Instance == null)
-		{
-			Instance = FindObjectOfType<EnemiesManager>();
-			if (Instance == null)
-			{
-				Instance = new GameObject("EnemiesManager").AddComponent<EnemiesManager>();
-			}
-		}
 		return Instance;
 	}
 
 	private void Awake()
 	{
 		Instance = this;
-		// Found now, before a cutscene can switch them off.
-		if (dog == null)
-		{
-			dog = FindObjectOfType<DogScript>();
-		}
-		if (dogSight == null)
-		{
-			dogSight = FindObjectOfType<DogSigth>();
-		}
+		// Started now, before a cutscene can switch the dog off.
 		if (dog)
 		{
 			dog.AwakeInit();
