@@ -182,6 +182,12 @@ public class PlayerTests
         Assert.True(0 <= click && click < reload && reload < seen.IndexOf("text Canvas/Controls/WeaponText: 0/0"));
         Assert.Equal(2, Engine.Objects.Count(g => g.name == "RocketProjectile(Clone)"));
         Assert.True(Play.Shown("WatchAdButton"));
+
+        // J21: watching asks the ad stand-ins (never ready, so AdMob's interstitial) and refills all the same.
+        var watched = player.Do("press ButtonController.WatchAddButton");
+        Assert.Contains("ad: AdMob ShowInterstitialAd", watched);
+        Assert.Contains("text Canvas/Controls/WeaponText: 1/1", watched);
+        Assert.False(Play.Shown("WatchAdButton"));
     }
 
     [Fact]
