@@ -81,16 +81,31 @@ public class LevelTests
     }
 
     [Theory]
-    [InlineData(1, "Welcome to training, soldier. This camp is where you learn to fight.", "Follow the instructor's orders and finish every drill.")]
-    [InlineData(4, "A supply depot in the hills is feeding the enemy.", "Expect heavy resistance at the gates.")]
-    [InlineData(16, "This is the final battle, soldier.", "Clear the camp of every enemy and end this war.")]
+    [InlineData(1, "leveloo", "levelot")]
+    [InlineData(2, "levelto", "leveltt")]
+    [InlineData(3, "leveltro", "leveltrt")]
+    [InlineData(4, "levelfo", "levelfot")]
+    [InlineData(5, "levelfio", "levelfit")]
+    [InlineData(6, "levelso", "levelst")]
+    [InlineData(7, "levelseo", "levelset")]
+    [InlineData(8, "leveleo", "levelet")]
+    [InlineData(9, "levelno", "levelnt")]
+    [InlineData(10, "levelteo", "leveltet")]
+    [InlineData(11, "levelelo", "levelelt")]
+    [InlineData(12, "leveltwo", "leveltwt")]
+    [InlineData(13, "leveltho", "leveltht")]
+    [InlineData(14, "levelforo", "levelfort")]
+    [InlineData(15, "levelfifo", "levelfift")]
+    [InlineData(16, "levelsixo", "levelsixt")]
     public void J5_EachLevelSpeaksItsOwnLines(int level, string first, string second)
     {
         var player = Play.Level(level);
         player.Do("wait 3.2");
         player.Do("press DialogueHandling.NextButton");
         var spoken = Engine.Records.Where(r => r.StartsWith("speak: ")).ToList();
-        Assert.Equal(new[] { "speak: " + first, "speak: " + second }, spoken);
+        var text = Play.Find("DialogueText").GetComponent<Localize>();
+        Assert.Equal(new[] { "speak: " + text.LocalizeText(first), "speak: " + text.LocalizeText(second) }, spoken);
+        Assert.DoesNotContain(first, spoken[0]);
     }
 
     [Fact]
