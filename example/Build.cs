@@ -39,6 +39,9 @@ public static class Build
         return g;
     }
 
+    /// <summary>Wires a UI button's click to a method, as the Inspector's On Click list does.</summary>
+    public static void Wire(GameObject button, UnityEngine.Events.UnityAction click) => button.GetComponent<Button>().onClick.AddListener(click);
+
     public static AudioClip Clip(string name, float length = 1f) => new AudioClip(name, length);
 
     public static Sprite Sprite(string name) => new Sprite(name);

@@ -64,7 +64,7 @@ public static partial class LevelScene
 
         var fire = Button("FireButton", c, true);
         fire.AddComponent<FireButton>();
-        Button("ReloadButton", c);
+        B.Wire(Button("ReloadButton", c), shooting.ReloadButton);
         var twoGun = Button("TwoGunButton", c, true);
         var jump = Button("JumpButton", c, true);
         var next = Button("SwitchButton", c, true);
@@ -112,6 +112,17 @@ public static partial class LevelScene
         b.WalkTexture = B.Sprite("Walk");
         b.ZoomIn = zoom.GetComponent<Image>().sprite;
         b.ZoomOut = B.Sprite("ZoomOut");
+        B.Wire(twoGun, b.SecondGunButton);
+        B.Wire(jump, b.JumpButton);
+        B.Wire(next, b.NextButton);
+        B.Wire(p.DogAttackButton, p.DogSight.DogAttack);
+        B.Wire(time, b.TimeButton);
+        B.Wire(run, b.RunButton);
+        B.Wire(getUp, b.GetUpButton);
+        B.Wire(zoom, b.ZoomButton);
+        B.Wire(bomb, b.BlastBomb);
+        B.Wire(watchAd, b.WatchAddButton);
+        B.Wire(setting, b.SettingSlider);
 
         // Objective markers (Level_n's AllObjectivesCompletes) stay under an always active parent.
         var markers = B.Obj("Objectives", p.Canvas);
@@ -177,6 +188,7 @@ public static partial class LevelScene
 
         box.AddComponent<TypeWriterEffect>().delay = 0.05f;
         var d = box.AddComponent<DialogueHandling>();
+        B.Wire(next, d.NextButton);
         d.ImageObj = portrait;
         d.TextObj = text;
         d.NextButtonObj = next;

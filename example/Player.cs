@@ -55,10 +55,21 @@ public class Player
         else PlayerPrefs.SetString(key, value);
     }
 
-    /// <summary>Calls the public method a Unity Button would be wired to, on the first live component of that type.</summary>
+    /// <summary>
+    /// Presses the on-screen button wired to that public method; where the scene wires no button to it, calls the
+    /// method on the first live component of that type, as such a button would.
+    /// </summary>
     public static void Press(string target, string arg = null)
     {
         var parts = target.Split('.');
+        var wired = Engine.Objects.Select(g => g.GetComponent<Button>()).Where(b => b != null && Wired(b.onClick, parts[0], parts[1])).ToList();
+        if (wired.Count > 0)
+        {
+            var button = wired.FirstOrDefault(b => b.gameObject.activeInHierarchy && b.interactable)
+                ?? throw new ArgumentException("the " + target + " button is not on screen");
+            button.onClick.Invoke();
+            return;
+        }
         var component = Live().SelectMany(g => g.GetComponents<MonoBehaviour>())
             .FirstOrDefault(c => c.GetType().Name == parts[0] && c.enabled)
             ?? throw new ArgumentException("no active " + parts[0] + " in the scene");
@@ -67,6 +78,10 @@ public class Player
         var args = method.GetParameters().Select(p => Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
         method.Invoke(component, args);
     }
+
+    static bool Wired(UnityEngine.Events.UnityEvent click, string component, string method) =>
+        Enumerable.Range(0, click.GetPersistentEventCount()).Any(i =>
+            click.GetPersistentTarget(i)?.GetType().Name == component && click.GetPersistentMethodName(i) == method);
 
     /// <summary>Pointer down or up on the active object of that name.</summary>
     public static void Pointer(string name, bool down)

@@ -100,7 +100,7 @@ public class LevelTests
     public void J5_EachLevelSpeaksItsOwnLines(int level, string first, string second)
     {
         var player = Play.Level(level);
-        player.Do("wait 3.2");
+        while (!Play.Shown("NextButton")) player.Do("wait 0.5");
         player.Do("press DialogueHandling.NextButton");
         var spoken = Engine.Records.Where(r => r.StartsWith("speak: ")).ToList();
         var text = Play.Find("DialogueText").GetComponent<Localize>();

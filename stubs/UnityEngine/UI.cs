@@ -16,6 +16,10 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) => calls.Add(call);
         public void RemoveListener(UnityAction call) => calls.Remove(call);
         public void RemoveAllListeners() => calls.Clear();
+        // The listeners wired to it, as the Inspector shows them: each one's target and method.
+        public int GetPersistentEventCount() => calls.Count;
+        public Object GetPersistentTarget(int index) => calls[index].Target as Object;
+        public string GetPersistentMethodName(int index) => calls[index].Method.Name;
         public void Invoke()
         {
             foreach (var c in calls.ToArray())
