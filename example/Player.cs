@@ -116,9 +116,12 @@ public class Player
             views.Clear();
             output.Add("scene " + scene);
         }
-        var shown = new HashSet<string>(Live().Where(g => IsUi(g) && g.name.Contains("Panel")).Select(Path));
-        foreach (var p in shown.Where(p => !panels.Contains(p))) output.Add("shown " + p);
-        foreach (var p in panels.Where(p => !shown.Contains(p))) output.Add("hidden " + p);
+        // UI objects that came or went (a Text tells its own); of a group that changed together, the outermost one.
+        var shown = new HashSet<string>(Live().Where(g => IsUi(g) && g.GetComponent<Text>() == null).Select(Path));
+        var came = shown.Where(p => !panels.Contains(p)).ToList();
+        var went = panels.Where(p => !shown.Contains(p)).ToList();
+        output.AddRange(came.Where(p => !came.Any(o => p.StartsWith(o + "/"))).Select(p => "shown " + p));
+        output.AddRange(went.Where(p => !went.Any(o => p.StartsWith(o + "/"))).Select(p => "hidden " + p));
         panels.Clear();
         panels.UnionWith(shown);
         var now = new Dictionary<string, string>();

@@ -14,7 +14,8 @@ public class MenuTests
         Assert.Equal(2, PlayerPrefs.GetInt("LevelSelected"));
         Assert.Equal("2", PlayerPrefs.GetString("LevelName"));
         Assert.Contains("hidden Canvas/LevelSelectionPanel", seen);
-        Assert.Contains("shown Canvas/WeaponSelectionPanel/PrimaryWeaponPanel", seen);
+        Assert.Contains("shown Canvas/WeaponSelectionPanel", seen);
+        Assert.True(Play.Shown("PrimaryWeaponPanel"));
     }
 
     [Theory]
