@@ -99,6 +99,19 @@ public static partial class LevelScene
         return g;
     }
 
+    /// <summary>An extraction point, hidden until shown: reaching it (its trigger) marks PointReached.</summary>
+    static GameObject ExtractionPoint(Parts p, GameObject objectives, string name, Vector3 at)
+    {
+        var point = B.Obj(name, objectives, at, false);
+        point.layer = Triggers;
+        var box = point.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = new Vector3(3, 2, 3);
+        box.center = new Vector3(0, 1, 0);
+        point.AddComponent<PointCollision>().ObjectiveComplete = p.PointReached;
+        return point;
+    }
+
     /// <summary>
     /// Level 4's supply depot: a fuel truck straight ahead (a Tanker: shooting it completes the depot objective and
     /// shows the extraction point behind the start), and a guard out by the depot.
@@ -106,13 +119,7 @@ public static partial class LevelScene
     static void Depot(Parts p, GameObject level, Vector3 o)
     {
         var objectives = B.Obj("Objectives", level);
-        var extraction = B.Obj("Extraction", objectives, o + new Vector3(0, 0, -8), false);
-        extraction.layer = Triggers;
-        var box = extraction.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = new Vector3(3, 2, 3);
-        box.center = new Vector3(0, 1, 0);
-        extraction.AddComponent<PointCollision>().ObjectiveComplete = p.PointReached;
+        var extraction = ExtractionPoint(p, objectives, "Extraction", o + new Vector3(0, 0, -8));
         // The objective being worked on (PointCollision.Instance) while the truck stands; its Next is the extraction.
         var depot = B.Obj("Depot", objectives, o + new Vector3(0, 0, 40)).AddComponent<PointCollision>();
         depot.Next = extraction;
@@ -133,13 +140,7 @@ public static partial class LevelScene
     {
         // Objectives: kill the officer and reach the extraction point, which shows once an objective check fails.
         var objectives = B.Obj("Objectives", level);
-        var point = B.Obj("CollisionPoint", objectives, o + new Vector3(0, 0, -10), false);
-        point.layer = Triggers;
-        var pointBox = point.AddComponent<BoxCollider>();
-        pointBox.isTrigger = true;
-        pointBox.size = new Vector3(3, 2, 3);
-        pointBox.center = new Vector3(0, 1, 0);
-        point.AddComponent<PointCollision>().ObjectiveComplete = p.PointReached;
+        var point = ExtractionPoint(p, objectives, "CollisionPoint", o + new Vector3(0, 0, -10));
         var goals = new[] { p.OfficerDown, p.PointReached };
 
         var patrol = B.Obj("PatrolPoints", level);
