@@ -42,6 +42,16 @@ public static class Build
     /// <summary>Wires a UI button's click to a method, as the Inspector's On Click list does.</summary>
     public static void Wire(GameObject button, UnityEngine.Events.UnityAction click) => button.GetComponent<Button>().onClick.AddListener(click);
 
+    /// <summary>A standing body's capsule: on the ground, height tall.</summary>
+    public static CapsuleCollider Capsule(GameObject g, float radius, float height)
+    {
+        var c = g.AddComponent<CapsuleCollider>();
+        c.center = new Vector3(0, height / 2, 0);
+        c.height = height;
+        c.radius = radius;
+        return c;
+    }
+
     public static AudioClip Clip(string name, float length = 1f) => new AudioClip(name, length);
 
     public static Sprite Sprite(string name) => new Sprite(name);

@@ -40,10 +40,7 @@ public static partial class LevelScene
         anim.AddExit("Pistol_Equip", 0.5f, "Locomotion");
         anim.AddExit("Pistol_UnEquip", 0.5f, "Locomotion");
         player.AddComponent<Rigidbody>().mass = 1;
-        var capsule = player.AddComponent<CapsuleCollider>();
-        capsule.center = new Vector3(0, 1, 0);
-        capsule.height = 2;
-        capsule.radius = 0.4f;
+        B.Capsule(player, 0.4f, 2);
 
         player.AddComponent<StateManager>();
         player.AddComponent<InputHandler>().Mobile = true;
@@ -192,10 +189,7 @@ public static partial class LevelScene
         agent.speed = 3.5f;
         agent.stoppingDistance = 1.5f;
         B.Anim(dog, ("Idled", 1f), ("Walk", 1f), ("Run", 0.6f), ("Attack", 1f), ("Jump Attack", 1f), ("Death01", 1.5f));
-        var capsule = dog.AddComponent<CapsuleCollider>();
-        capsule.center = new Vector3(0, 0.5f, 0);
-        capsule.height = 1;
-        capsule.radius = 0.3f;
+        B.Capsule(dog, 0.3f, 1);
         dog.AddComponent<CharacterStats>().team = 0;
         var script = dog.AddComponent<DogScript>();
         script.Player = p.Player;

@@ -73,10 +73,7 @@ public static partial class LevelScene
         e.GetComponent<AttackBehavior>().damage = 2;
         e.AddComponent<Animator>().Play("Idle");
         e.AddComponent<NavMeshAgent>().stoppingDistance = 0.5f;
-        var capsule = e.AddComponent<CapsuleCollider>();
-        capsule.center = new Vector3(0, 1, 0);
-        capsule.height = 2;
-        capsule.radius = 0.5f;
+        B.Capsule(e, 0.5f, 2);
         e.AddComponent<bl_MiniMapItem>();
         e.AddComponent<HandleOffMeshLinks>();
         var sight = B.Obj("SightSphere", e);
@@ -221,10 +218,7 @@ public static partial class LevelScene
         turret.AddComponent<Turret>().FireSound = B.Source(turret, "TurretFire", 0.3f);
         var operatorObj = B.Obj("Operator", B.Obj("Mount", turret, new Vector3(0, 1, 0)), new Vector3(0, 0, -0.8f));
         operatorObj.layer = OperatorLayer;
-        var operatorBody = operatorObj.AddComponent<CapsuleCollider>();
-        operatorBody.center = new Vector3(0, 0.9f, 0);
-        operatorBody.height = 1.8f;
-        operatorBody.radius = 0.4f;
+        B.Capsule(operatorObj, 0.4f, 1.8f);
         var operatorStats = operatorObj.AddComponent<CharacterStats>();
         operatorStats.team = 1;
         operatorStats.health = 0;
@@ -284,10 +278,7 @@ public static partial class LevelScene
         var body = B.Obj("Body", sentry);
         body.layer = EnemyLayer;
         body.tag = "Flesh";
-        var capsule = body.AddComponent<CapsuleCollider>();
-        capsule.center = new Vector3(0, 0.6f, 0);
-        capsule.height = 1.2f;
-        capsule.radius = 0.3f;
+        B.Capsule(body, 0.3f, 1.2f);
         var head = B.Obj("mixamorig:Head", sentry, new Vector3(0, 1.6f, 0));
         head.layer = EnemyLayer;
         head.AddComponent<SphereCollider>().radius = 0.3f;
