@@ -339,18 +339,21 @@ public class WorldTests
         Assert.Equal("sound: EnemyFire" + volume, Engine.Records.Last());
     }
 
+    // After the wait, asks SoundEffectsHelper for the effect and counts how often its clip is heard.
+    static int Heard(Player player, string wait, string effect, string clip)
+    {
+        player.Do("wait " + wait);
+        int before = Engine.Records.Count(r => r == "sound: " + clip);
+        Player.Press("SoundEffectsHelper." + effect);
+        return Engine.Records.Count(r => r == "sound: " + clip) - before;
+    }
+
     [Fact]
     public void J18_EnemySoundCooldownCycles2_3_4sAndRestartsOnEveryCall()
     {
         var player = Play.Level(2);
         EnemyAI.distance = 10;
-        int Fire(string wait)
-        {
-            player.Do("wait " + wait);
-            int before = Engine.Records.Count(r => r == "sound: EnemyFire");
-            Player.Press("SoundEffectsHelper.EnemyFireEffect");
-            return Engine.Records.Count(r => r == "sound: EnemyFire") - before;
-        }
+        int Fire(string wait) => Heard(player, wait, "EnemyFireEffect", "EnemyFire");
         Assert.Equal(1, Fire("0"));
         Assert.Equal(1, Fire("2.05"));
         // 3 s now: still waiting at 2.9 s, and that skipped call starts the wait again (4 s this time).
@@ -364,13 +367,7 @@ public class WorldTests
     public void J18_RpgBlastPlaysAtMostOncePer2s()
     {
         var player = Play.Level(2);
-        int Blast(string wait)
-        {
-            player.Do("wait " + wait);
-            int before = Engine.Records.Count(r => r == "sound: RPGBlast");
-            Player.Press("SoundEffectsHelper.RPGBlastEffect");
-            return Engine.Records.Count(r => r == "sound: RPGBlast") - before;
-        }
+        int Blast(string wait) => Heard(player, wait, "RPGBlastEffect", "RPGBlast");
         // Each blast is heard twice: from the helper's source and at its position.
         Assert.Equal(2, Blast("0"));
         Assert.Equal(0, Blast("1"));
