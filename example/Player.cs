@@ -76,7 +76,9 @@ public class Player
         var method = component.GetType().GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance)
             ?? throw new ArgumentException(parts[0] + " has no public " + parts[1]);
         var args = method.GetParameters().Select(p => Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-        method.Invoke(component, args);
+        // A thrown exception is printed as an error line, as a wired button's click prints it.
+        try { method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null); }
+        catch (Exception e) { Engine.Error(e); }
     }
 
     static bool Wired(UnityEngine.Events.UnityEvent click, string component, string method) =>

@@ -300,6 +300,37 @@ public class WorldTests
         Assert.Equal(1f, Health());
     }
 
+    [Fact]
+    public void J14_FuelTankBlastCountsItsVictimsAndCompletesThenTheBombStillWrecks()
+    {
+        // The picks the weapon screen opens on: Bozoka, then the UZI.
+        var player = Play.Level(2, 8, 8);
+        Play.SkipCutscene(player);
+        player.Do("press ButtonController.NextButton");
+        // A dive forward brings the tank into reach of a quarter turn.
+        player.Do("press ButtonController.JumpButton");
+        player.Do("wait 2");
+        player.Do("press ButtonController.GetUpButton");
+        player.Do("wait 2");
+        player.Do("axis Mouse X 1");
+        player.Do("wait 1.95");
+        player.Do("axis Mouse X 0");
+        player.Do("wait 0.5");
+        player.Do("down FireButton");
+        var shot = player.Do("wait 0.5");
+        player.Do("up FireButton");
+        Assert.Contains("sound: Explosion", shot);
+        Assert.Contains("text Canvas/Controls/EnemiesLeft/Count: 1", shot);
+
+        Assert.Contains("shown Canvas/LevelCompletePanel", player.Do("wait 3"));
+
+        // Enemies the tank killed lie within the bomb's reach: their minimap markers are already gone.
+        var bomb = player.Do("press ButtonController.BlastBomb");
+        Assert.DoesNotContain(shot.Concat(bomb), r => r.StartsWith("error"));
+        Assert.Equal(3, bomb.Count(r => r == "sound: Explosion"));
+        Assert.True(Live("Jeep").transform.Find("Destroyed").gameObject.activeSelf);
+    }
+
     // ---- J18 sound effects
 
     static readonly string[] EnemyCalls = { "GetDown", "GoThere", "CircleParameter", "OpenFire", "EnemyFire" };

@@ -3,9 +3,12 @@ using UnityEngine;
 
 public class bl_MiniMapItem : MonoBehaviour
 {
-    // Takes the marker off the minimap: the component goes.
+    // Whether the target's marker is on the minimap.
+    public bool marked = true;
+
+    // Takes the marker off the minimap; the component stays, as callers enable it again later.
     public void DestroyItem(bool inmediate)
     {
-        Destroy(this);
+        marked = false;
     }
 }

@@ -242,7 +242,7 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void Error(Exception e)
+        public static void Error(Exception e)
         {
             var frame = new StackTrace(e).GetFrame(0)?.GetMethod();
             Record("error", e.GetType().Name + ": " + e.Message + (frame == null ? "" : " (at " + frame.DeclaringType?.Name + "." + frame.Name + ")"));
