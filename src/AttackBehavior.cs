@@ -153,7 +153,9 @@ public class AttackBehavior : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The nearest free slot within coverRange that lies on the far side of its cover from the target.
+	/// The nearest free slot within coverRange that lies on the far side of its cover from the target,
+	/// with the target within sight of it (the reach of sightRaycasts); otherwise none, and the enemy
+	/// attacks in the open.
 	/// </summary>
 	private CoverBase FindCover()
 	{
@@ -166,7 +168,8 @@ public class AttackBehavior : MonoBehaviour
 			foreach (CoverBase slot in covers[i].FrontPositions.Concat(covers[i].BackPositions))
 			{
 				float distance = Vector3.Distance(transform.position, slot.positionObject.position);
-				if (!slot.occupied && distance < bestDistance && Vector3.Distance(slot.positionObject.position, targetPosition) > coverToTarget)
+				float slotToTarget = Vector3.Distance(slot.positionObject.position, targetPosition);
+				if (!slot.occupied && distance < bestDistance && slotToTarget > coverToTarget && slotToTarget <= EnemyAI.sightDistance * 1.5f)
 				{
 					best = slot;
 					bestDistance = distance;

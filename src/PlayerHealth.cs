@@ -18,6 +18,8 @@ public class PlayerHealth : MonoBehaviour {
             return;
         dead = true;
 
+        // Enemies stop firing at a character whose health is 0.
+        GetComponent<CharacterStats>().health = 0;
         DeathSound.Play();
         AnimationControl.Instance.anim.Play("Dead");
         // The dead player no longer moves or shoots.

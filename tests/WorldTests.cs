@@ -114,6 +114,31 @@ public class WorldTests
         player.Do("wait 1.8");
         Assert.False(Play.Shown("GameOverPanel"));
         Assert.Contains("shown Canvas/GameOverPanel", player.Do("wait 0.3"));
+        // Nobody fires at the dead player.
+        Assert.DoesNotContain("sound: EnemyFire", player.Do("wait 5").Select(r => r.Split(" (")[0]));
+    }
+
+    [Fact]
+    public void J10_EnemiesWhoseCoverIsOutOfSightOfThePlayerAttackInTheOpen()
+    {
+        var player = LevelAfterCutscene(2);
+        var cover = Live("Cover").transform.position;
+        // Walk in until spotted, then back to 33 units from the cover: beyond the 30 a slot behind it could see.
+        player.Do("axis Vertical 1");
+        player.Do("wait 2");
+        player.Do("axis Vertical 0");
+        player.Do("wait 1");
+        player.Do("axis Vertical -1");
+        WaitFor(player, () => Vector3.Distance(Me.position, cover) >= 33, 10);
+        player.Do("axis Vertical 0");
+        player.Do("wait 1");
+
+        foreach (var name in new[] { "Officer", "Patrol" })
+        {
+            Assert.Equal(EnemyAI.AIstates.attack, Enemy(name).aiStates);
+            Assert.False(Enemy(name).charStats.hasCover);
+        }
+        Assert.True(WaitFor(player, () => Health() == 0, 6));
     }
 
     [Theory]
