@@ -10,22 +10,27 @@ public static class Program
     public static void Main(string[] args)
     {
         Scenes.Install();
+        var player = new Player();
+        var input = Console.ReadLine();
+        // The pref lines that come before any other line are settings already saved on the device: they apply
+        // before the first scene opens.
+        for (; input != null && input.TrimStart().StartsWith("pref "); input = Console.ReadLine()) Play(player, input);
         Engine.OpenScene(args.Length > 0 ? args[0] : "MainMenu");
         Engine.Step();
-        var player = new Player();
         foreach (var line in player.Changes()) Console.WriteLine(line);
-        string input;
-        while ((input = Console.ReadLine()) != null)
+        for (; input != null; input = Console.ReadLine()) Play(player, input);
+    }
+
+    static void Play(Player player, string input)
+    {
+        Console.WriteLine("> " + input);
+        try
         {
-            Console.WriteLine("> " + input);
-            try
-            {
-                foreach (var line in player.Do(input)) Console.WriteLine("  " + line);
-            }
-            catch (ArgumentException e)
-            {
-                Console.WriteLine("  ! " + e.Message);
-            }
+            foreach (var line in player.Do(input)) Console.WriteLine("  " + line);
+        }
+        catch (ArgumentException e)
+        {
+            Console.WriteLine("  ! " + e.Message);
         }
     }
 }
