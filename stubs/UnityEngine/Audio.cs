@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): AudioSource, AudioClip, AudioListener (a played clip is recorded as "sound", with its volume when not 1).
+// Stand-in for the Unity engine (UnityEngine): AudioSource, AudioClip, AudioListener (a played clip is recorded as "sound", with the volume heard when not 1).
 namespace UnityEngine
 {
     public sealed class AudioClip : Object
@@ -44,18 +44,22 @@ namespace UnityEngine
         public void Play()
         {
             if (clip is null || !CanPlay()) return;
-            Engine.Record("sound", clip.name);
+            Engine.Record("sound", Heard(clip, mute ? 0 : volume));
             endsAt = Engine.unscaledTime + clip.length / System.Math.Max(0.01f, System.Math.Abs(pitch));
         }
         public void Play(ulong delay) => Play();
         public void PlayDelayed(float delay) => Play();
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { if (clip is not null && CanPlay()) Engine.Record("sound", Heard(clip, volumeScale)); }
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { if (clip is not null && CanPlay()) Engine.Record("sound", Heard(clip, (mute ? 0 : volume) * volumeScale)); }
         public void Stop() => endsAt = -1;
         public void Pause() => endsAt = -1;
         public void UnPause() { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { if (clip is not null) Engine.Record("sound", Heard(clip, volume)); }
-        // The clip's name, and the volume when it is not full.
-        static string Heard(AudioClip clip, float volume) => volume == 1f ? clip.name : clip.name + " (" + volume.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")";
+        // The clip's name, and the volume heard (scaled by the listener's) when it is not full.
+        static string Heard(AudioClip clip, float volume)
+        {
+            volume *= AudioListener.volume;
+            return volume == 1f ? clip.name : clip.name + " (" + volume.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")";
+        }
 
         internal override void Hook(string message)
         {
