@@ -143,6 +143,10 @@ public static partial class LevelScene
         var patrol = B.Obj("PatrolPoints", level);
         var a = B.Obj("A", patrol, o + new Vector3(4, 0, 30)).transform;
         var b = B.Obj("B", patrol, o + new Vector3(-8, 0, 30)).transform;
+        // A gap on the patrol's way from A to B, crossed by an off-mesh link (HandleOffMeshLinks sets onAir).
+        var link = B.Obj("Gap", patrol).AddComponent<OffMeshLink>();
+        link.startTransform = B.Obj("Start", link.gameObject, o + new Vector3(0, 0, 30)).transform;
+        link.endTransform = B.Obj("End", link.gameObject, o + new Vector3(-3, 0, 30)).transform;
         var enemies = Enemies(p, level, goals, point);
         // The guard has his back to the player's start, so nobody sees the player while the cutscene runs.
         Enemy("Guard", enemies, o + new Vector3(0, 0, 14), 0);
@@ -242,7 +246,10 @@ public static partial class LevelScene
         var lampRenderers = new MeshRenderer[2];
         for (int i = 0; i < 2; i++)
             lampRenderers[i] = B.Obj("Lamp" + (i + 1), lamps, o + new Vector3(-3 + 6 * i, 0, 8)).AddComponent<MeshRenderer>();
-        lamps.AddComponent<ActivateDeactivateRenderers>().meshRens = lampRenderers;
+        var lampSwitch = lamps.AddComponent<ActivateDeactivateRenderers>();
+        lampSwitch.meshRens = lampRenderers;
+        // Ticked in the Inspector and saved with the scene: the lamps go dark on the first frame.
+        lampSwitch.deActivate = true;
         return enemies;
     }
 

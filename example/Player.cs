@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// Plays a player's input lines against the running scene and tells what changed on screen and in the speakers.
 /// Lines: "press Component.Method [arg]" (a UI button wired to that public method), "down Object" / "up Object"
 /// (pointer on a UI object), "key Escape", "axis Mouse X 1", "mouse 0 down|up", "wait 2", "pref Aim 1.0" (a setting
-/// saved on the device earlier), "show".
+/// saved on the device earlier), "show" (UI, texts and cameras again).
 /// </summary>
 public class Player
 {
@@ -20,6 +20,34 @@ public class Player
     readonly Dictionary<string, Vector3> views = new Dictionary<string, Vector3>();
     string scene = "";
     int records;
+    World world;
+
+    /// <summary>Objects outside the canvases: every one's path, the live ones, renderers' flags, animators' bools.</summary>
+    class World
+    {
+        public readonly Dictionary<GameObject, string> All = new Dictionary<GameObject, string>();
+        public readonly HashSet<GameObject> Live = new HashSet<GameObject>();
+        public readonly Dictionary<Renderer, bool> Renderers = new Dictionary<Renderer, bool>();
+        public readonly Dictionary<(Animator animator, string name), bool> Bools = new Dictionary<(Animator, string), bool>();
+
+        public World()
+        {
+            foreach (var g in Engine.Objects.Where(g => !IsUi(g)))
+            {
+                All[g] = Path(g);
+                if (!g.activeInHierarchy) continue;
+                Live.Add(g);
+                foreach (var r in g.GetComponents<Renderer>()) Renderers[r] = r.enabled;
+                foreach (var a in g.GetComponents<Animator>())
+                    foreach (var b in a.Bools) Bools[(a, b.Key)] = b.Value;
+            }
+        }
+    }
+
+    // The world as a newly loaded scene holds it, before its first frame, is what later changes are told against.
+    static Player current;
+    static Player() => UnityEngine.SceneManagement.SceneManager.sceneLoaded += (s, mode) => { if (current != null) current.world = new World(); };
+    public Player() => current = this;
 
     /// <summary>Runs one input line and returns what the player sees and hears change.</summary>
     public List<string> Do(string line)
@@ -102,6 +130,12 @@ public class Player
 
     static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
 
+    static void Outermost(List<string> output, string change, IEnumerable<string> paths)
+    {
+        var all = paths.ToList();
+        output.AddRange(all.Where(p => !all.Any(o => p.StartsWith(o + "/"))).Select(p => change + " " + p));
+    }
+
     /// <summary>
     /// The scene loaded, panels shown and hidden, visible texts, where the cameras look from, and what was recorded since
     /// the last call.
@@ -126,6 +160,22 @@ public class Player
         output.AddRange(went.Where(p => !went.Any(o => p.StartsWith(o + "/"))).Select(p => "hidden " + p));
         panels.Clear();
         panels.UnionWith(shown);
+        // World objects switched on or off, made or destroyed (the outermost of a group), renderers switched, and
+        // animator bools that changed.
+        var before = world;
+        world = new World();
+        if (before != null)
+        {
+            var after = world;
+            Outermost(output, "made", after.Live.Where(g => !before.All.ContainsKey(g)).Select(g => after.All[g]));
+            Outermost(output, "switched on", after.Live.Where(g => before.All.ContainsKey(g) && !before.Live.Contains(g)).Select(g => after.All[g]));
+            Outermost(output, "switched off", before.Live.Where(g => after.All.ContainsKey(g) && !after.Live.Contains(g)).Select(g => after.All[g]));
+            Outermost(output, "destroyed", before.Live.Where(g => !after.All.ContainsKey(g)).Select(g => before.All[g]));
+            foreach (var (r, on) in after.Renderers.Where(r => before.Renderers.TryGetValue(r.Key, out var was) && was != r.Value))
+                output.Add("renderer " + (on ? "on " : "off ") + after.All[r.gameObject]);
+            foreach (var ((a, name), value) in after.Bools.Where(b => before.All.ContainsKey(b.Key.animator.gameObject) && before.Bools.GetValueOrDefault(b.Key) != b.Value))
+                output.Add("animator " + after.All[a.gameObject] + ": " + name + " " + value.ToString().ToLowerInvariant());
+        }
         var now = new Dictionary<string, string>();
         foreach (var g in Live().Where(IsUi))
         {

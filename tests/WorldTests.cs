@@ -484,10 +484,11 @@ public class WorldTests
     public void J20_LevelStartSwitchesNearPropsOffMarksBackSlotsSilencesTheJeepAndPausesEnemies()
     {
         var player = Play.Level(2);
-        player.Do("wait 0.1");
-        var props = Live("Props").transform;
-        Assert.False(props.Find("NearCrate").gameObject.activeSelf);
-        Assert.True(props.Find("FarTower").gameObject.activeSelf);
+        var seen = player.Do("wait 0.1");
+        Assert.Contains("switched off Level_2/Props/NearCrate", seen);
+        Assert.True(Live("Props").transform.Find("FarTower").gameObject.activeSelf);
+        // The lamps' deActivate flag is saved ticked in the scene.
+        Assert.Contains("renderer off Level_2/Lamps/Lamp1", seen);
         var cover = Live("Cover").GetComponent<CoverPosition>();
         Assert.True(cover.BackPositions[0].backPos);
         Assert.False(cover.FrontPositions[0].backPos);
@@ -504,7 +505,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J20_RenderersToggleInEditModeAndOffMeshLinksSetOnAir()
+    public void J20_RenderersToggleInEditModeAndTheLinkOnThePatrolsWaySetsOnAir()
     {
         var player = Play.Level(2);
         var lamps = Live("Lamps").GetComponent<ActivateDeactivateRenderers>();
@@ -520,9 +521,9 @@ public class WorldTests
         Engine.EditStep();
         Assert.All(lamps.meshRens, r => Assert.False(r.enabled));
 
-        var guard = Enemy("Guard");
-        guard.GetComponent<NavMeshAgent>().isOnOffMeshLink = true;
-        player.Do("wait 0.1");
-        Assert.True(guard.GetComponent<Animator>().GetBool("onAir"));
+        // The patrol's way from A to B crosses the gap's link.
+        var patrol = Enemy("Patrol");
+        Assert.False(patrol.GetComponent<Animator>().GetBool("onAir"));
+        Assert.True(WaitFor(player, () => patrol.GetComponent<Animator>().GetBool("onAir"), 5));
     }
 }

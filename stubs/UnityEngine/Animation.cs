@@ -62,6 +62,8 @@ namespace UnityEngine
         public void AddTransition(string from, string trigger, string to) => transitions.Add((from, trigger, to));
         public void AddExit(string from, float length, string to) => exits.Add((from, length, to));
         public void AddBehaviour(string state, StateMachineBehaviour b) => behaviours.Add((state, b));
+        // The bool parameters set so far, as the Animator window shows them.
+        public IEnumerable<KeyValuePair<string, bool>> Bools => bools;
 
         public static int StringToHash(string name) { unchecked { int h = 17; foreach (var ch in name) h = h * 31 + ch; return h; } }
 
