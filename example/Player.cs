@@ -133,7 +133,9 @@ public class Player
     static void Outermost(List<string> output, string change, IEnumerable<string> paths)
     {
         var all = paths.ToList();
-        output.AddRange(all.Where(p => !all.Any(o => p.StartsWith(o + "/"))).Select(p => change + " " + p));
+        // Objects of one path (copies of one prefab) are told once, with their number.
+        output.AddRange(all.Where(p => !all.Any(o => p.StartsWith(o + "/"))).GroupBy(p => p)
+            .Select(g => change + " " + g.Key + (g.Count() > 1 ? " x" + g.Count() : "")));
     }
 
     /// <summary>
