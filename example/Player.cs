@@ -130,6 +130,7 @@ public class Player
 
     static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
 
+    /// <summary>Tells a change of the outermost of the objects that changed together.</summary>
     static void Outermost(List<string> output, string change, IEnumerable<string> paths)
     {
         var all = paths.ToList();
@@ -156,10 +157,8 @@ public class Player
         }
         // UI objects that came or went (a Text tells its own); of a group that changed together, the outermost one.
         var shown = new HashSet<string>(Live().Where(g => IsUi(g) && g.GetComponent<Text>() == null).Select(Path));
-        var came = shown.Where(p => !panels.Contains(p)).ToList();
-        var went = panels.Where(p => !shown.Contains(p)).ToList();
-        output.AddRange(came.Where(p => !came.Any(o => p.StartsWith(o + "/"))).Select(p => "shown " + p));
-        output.AddRange(went.Where(p => !went.Any(o => p.StartsWith(o + "/"))).Select(p => "hidden " + p));
+        Outermost(output, "shown", shown.Where(p => !panels.Contains(p)));
+        Outermost(output, "hidden", panels.Where(p => !shown.Contains(p)));
         panels.Clear();
         panels.UnionWith(shown);
         // World objects switched on or off, made or destroyed (the outermost of a group), renderers switched, and

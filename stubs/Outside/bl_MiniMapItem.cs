@@ -3,12 +3,8 @@ using UnityEngine;
 
 public class bl_MiniMapItem : MonoBehaviour
 {
-    // Whether the target's marker is on the minimap.
-    public bool marked = true;
-
-    // Takes the marker off the minimap; the component stays, as callers enable it again later.
+    // Takes the marker off the minimap, which is not drawn here; the component stays, as callers enable it again later.
     public void DestroyItem(bool inmediate)
     {
-        marked = false;
     }
 }
