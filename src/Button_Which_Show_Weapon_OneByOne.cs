@@ -240,7 +240,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
                 transform.parent.gameObject.SetActive(false);
             }
         } else if (CounterForWeapon == 7) {
-            if (PlayerPrefs.GetInt("Level13Completed") == 1) {
+            if (PlayerPrefs.GetInt("Level14Completed") == 1) {
                 PlayerPrefs.SetInt("WeaponSelectedIndex", 8);
                 SecondaryWeapon.gameObject.SetActive(true);
                 transform.parent.gameObject.SetActive(false);
@@ -335,7 +335,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
                 // This lock check runs after Weapon2Active, which has already set the notice from
                 // its own check, so the notice left on screen after Next is whatever this block
                 // decides. The same holds for every branch below and for the secondary branch.
-                if (PlayerPrefs.GetInt("Level3Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level2Completed") != 1) {
 
                     LockText.gameObject.SetActive(true);
                     LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 3";
@@ -348,7 +348,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 Weapon3Active();
 
-                if (PlayerPrefs.GetInt("Level6Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level4Completed") != 1) {
                     LockText.gameObject.SetActive(true);
                     LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 5";
                 } else {
@@ -360,7 +360,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 Weapon4Active();
 
-                if (PlayerPrefs.GetInt("Level7Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level6Completed") != 1) {
                     LockText.gameObject.SetActive(true);
                     LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 7";
                 } else {
@@ -373,7 +373,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 Weapon5Active();
 
-                if (PlayerPrefs.GetInt("Level11Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level8Completed") != 1) {
                     LockText.gameObject.SetActive(true);
                     LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 9";
                 } else {
@@ -386,7 +386,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 Weapon6Active();
 
-                if (PlayerPrefs.GetInt("Level13Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level10Completed") != 1) {
                     LockText.gameObject.SetActive(true);
                     LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 11";
                 } else {
@@ -398,9 +398,9 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 Weapon7Active();
 
-                if (PlayerPrefs.GetInt("Level14Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level12Completed") != 1) {
                     LockText.gameObject.SetActive(true);
-                    LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 12";
+                    LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 13";
                 } else {
                     LockText.gameObject.SetActive(false);
                 }
@@ -410,9 +410,9 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 Weapon8Active();
 
-                if (PlayerPrefs.GetInt("Level15Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level14Completed") != 1) {
                     LockText.gameObject.SetActive(true);
-                    LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 13";
+                    LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 15";
                 } else {
                     LockText.gameObject.SetActive(false);
                 }
@@ -438,7 +438,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 SWeapon2Active();
 
-                if (PlayerPrefs.GetInt("Level3Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level2Completed") != 1) {
 
                         LockText.gameObject.SetActive(true);
                         LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 3";
@@ -451,7 +451,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 SWeapon3Active();
 
-                if (PlayerPrefs.GetInt("Level6Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level4Completed") != 1) {
                     LockText.gameObject.SetActive(true);
                     LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 5";
                 } else {
@@ -463,7 +463,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 SWeapon4Active();
 
-                if (PlayerPrefs.GetInt("Level7Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level6Completed") != 1) {
                     LockText.gameObject.SetActive(true);
                     LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 7";
                 } else {
@@ -476,7 +476,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 SWeapon5Active();
 
-                if (PlayerPrefs.GetInt("Level11Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level8Completed") != 1) {
                     LockText.gameObject.SetActive(true);
                     LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 9";
                 } else {
@@ -489,7 +489,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 SWeapon6Active();
 
-                if (PlayerPrefs.GetInt("Level13Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level10Completed") != 1) {
                     LockText.gameObject.SetActive(true);
                     LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 11";
                 } else {
@@ -501,9 +501,9 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 SWeapon7Active();
 
-                if (PlayerPrefs.GetInt("Level14Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level12Completed") != 1) {
                     LockText.gameObject.SetActive(true);
-                    LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 12";
+                    LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 13";
                 } else {
                     LockText.gameObject.SetActive(false);
                 }
@@ -513,9 +513,9 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
                 SWeapon8Active();
 
-                if (PlayerPrefs.GetInt("Level15Completed") != 1) {
+                if (PlayerPrefs.GetInt("Level14Completed") != 1) {
                     LockText.gameObject.SetActive(true);
-                    LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 13";
+                    LockText.GetComponent<Text>().text = "UNLOCK AT LEVEL 15";
                 } else {
                     LockText.gameObject.SetActive(false);
                 }
@@ -789,7 +789,7 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
         WeaponInfo.Down = false;
 
         LockText.gameObject.SetActive(false);
-        CounterForWeapon = 4;
+        CarSelectedIndex = 4;
 
         if (PlayerPrefs.GetInt("Level8Completed") != 1) {
             LockText.gameObject.SetActive(true);

@@ -97,6 +97,34 @@ public class MenuTests
     }
 
     [Theory]
+    [InlineData(2, 2)]
+    [InlineData(4, 3)]
+    [InlineData(6, 4)]
+    [InlineData(8, 5)]
+    [InlineData(10, 6)]
+    [InlineData(12, 7)]
+    [InlineData(14, 8)]
+    public void J2_NextShowsNoLockOnAWeaponWhoseConfirmLevelIsCompleted(int level, int weapon)
+    {
+        // Only that level completed: stepping onto the weapon with Next shows no notice on either panel, and both
+        // confirms take it.
+        var player = Play.Open("MainMenu");
+        for (int l = 1; l <= 16; l++) PlayerPrefs.SetInt("Level" + l + "Completed", l == level ? 1 : 0);
+        player.Do("press LevelButtonHandler.CityLevel_1");
+        player.Do("wait 1");
+        foreach (var confirm in new[] { "SecondaryWeaponActive", "SelectButton" })
+        {
+            player.Do("press Button_Which_Show_Weapon_OneByOne.PreviousButton");
+            player.Do("press Button_Which_Show_Weapon_OneByOne.NextButton");
+            Assert.True(Play.Shown("WeaponPreview" + weapon));
+            Assert.DoesNotContain(Engine.Objects, g => g.name == "LockText" && g.activeInHierarchy);
+            player.Do("press Button_Which_Show_Weapon_OneByOne." + confirm);
+        }
+        Assert.Equal(weapon, PlayerPrefs.GetInt("WeaponSelectedIndex"));
+        Assert.Equal(weapon, PlayerPrefs.GetInt("SWeaponSelectedIndex"));
+    }
+
+    [Theory]
     [InlineData("Easy", 0)]
     [InlineData("Medium", 1)]
     [InlineData("Hard", 2)]
