@@ -237,7 +237,7 @@ public static partial class LevelScene
         pickup.AddComponent<EquibWeapon>().WeaponIndex = 1;
         pickup.AddComponent<bl_MiniMapItem>();
 
-        // Props near the start are switched off when the level begins; lamps toggled by their renderers.
+        // Props far from the start are switched off when the level begins; lamps toggled by their renderers.
         var props = B.Obj("Props", level);
         B.Obj("NearCrate", props, o + new Vector3(2, 0, 5)).AddComponent<MeshRenderer>();
         B.Obj("FarTower", props, o + new Vector3(0, 0, 120)).AddComponent<MeshRenderer>();

@@ -5,11 +5,11 @@ public class DeativateObjWhichIsNotCloserToPlayer : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Runs once. Each child within 70 units of the player at start is deactivated, so
+        // Runs once. Each child 70 units or more from the player at start is deactivated, so
         // PlayerControl.Instance must already be set.
         for (int i = 0; i < transform.childCount; i++)
         {
-            if (Vector3.Distance(PlayerControl.Instance.transform.position, transform.GetChild(i).transform.position)<70)
+            if (Vector3.Distance(PlayerControl.Instance.transform.position, transform.GetChild(i).transform.position)>=70)
             {
                 transform.GetChild(i).gameObject.SetActive(false);
             }

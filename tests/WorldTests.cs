@@ -481,12 +481,12 @@ public class WorldTests
     // ---- J20 scene utilities
 
     [Fact]
-    public void J20_LevelStartSwitchesNearPropsOffMarksBackSlotsSilencesTheJeepAndPausesEnemies()
+    public void J20_LevelStartSwitchesFarPropsOffMarksBackSlotsSilencesTheJeepAndPausesEnemies()
     {
         var player = Play.Level(2);
         var seen = player.Do("wait 0.1");
-        Assert.Contains("switched off Level_2/Props/NearCrate", seen);
-        Assert.True(Live("Props").transform.Find("FarTower").gameObject.activeSelf);
+        Assert.Contains("switched off Level_2/Props/FarTower", seen);
+        Assert.True(Live("Props").transform.Find("NearCrate").gameObject.activeSelf);
         // The lamps' deActivate flag is saved ticked in the scene.
         Assert.Contains("renderer off Level_2/Lamps/Lamp1", seen);
         var cover = Live("Cover").GetComponent<CoverPosition>();
