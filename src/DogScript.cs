@@ -227,18 +227,27 @@ public class DogScript : MonoBehaviour
                         }
 
                         // Re-armed on every tick while approaching, so a target that moves away
-                        // gets a fresh attack on the next arrival.
+                        // gets a fresh attack on the next arrival, and the one scheduled before is
+                        // dropped.
                         OnlyOnceAttackFunc = true;
+                        CancelInvoke("AttackFunc");
+                        CancelInvoke("KillEnemy");
 
                         GetComponent<UnityEngine.Animation>().CrossFade("Run");
                     }
                     else
                     {
-                        // The target is gone, so the attack is dropped and the dog heads back to
-                        // the player.
+                        // The target is gone, so the attack (and a kill still scheduled for it) is
+                        // dropped and the dog heads back to the player, with its stopping distance
+                        // and sound flags reset for the next attack.
                         TargetToPlayer = true;
                         AttackMode = false;
                         Target = Player;
+                        CancelInvoke("AttackFunc");
+                        CancelInvoke("KillEnemy");
+                        agent.stoppingDistance = DefaultStoppingDistance;
+                        OnlyOnceSound = true;
+                        OnlyOnceSound2 = true;
                     }
 
                 }

@@ -258,6 +258,38 @@ public class WorldTests
     }
 
     [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void J13_ATargetThatStepsAwayOrIsDestroyedDuringTheBiteIsKilledOnlyOnArrivalAndNeverThePlayer(bool destroyed)
+    {
+        var player = LevelAfterCutscene(2);
+        var dog = DogScript.Instance;
+        var guard = Live("Guard");
+        var count = Play.Text("Count");
+        player.Do("press DogSigth.DogAttack");
+        Assert.True(WaitFor(player, () => dog.IsInvoking("AttackFunc"), 10));
+        if (destroyed)
+        {
+            // The dog goes back to the player, who is left unhurt.
+            Object.Destroy(guard);
+            var seen = player.Do("wait 3");
+            Assert.Same(dog.Player, dog.Target);
+            Assert.Equal(100f, Me.GetComponent<CharacterStats>().health);
+            Assert.Equal(count, Play.Text("Count"));
+            Assert.DoesNotContain(seen, r => r.StartsWith("error"));
+            return;
+        }
+        // The bite scheduled at the first arrival is dropped; he dies once the dog has caught up, counted once.
+        guard.transform.position += Me.forward * 30;
+        player.Do("wait 3");
+        Assert.True(guard.GetComponent<CharacterStats>().health > 0);
+        Assert.True(WaitFor(player, () => guard.GetComponent<CharacterStats>().health <= 0, 15));
+        player.Do("wait 3");
+        Assert.Equal(int.Parse(count) - 1, int.Parse(Play.Text("Count")));
+        Assert.Equal(100f, Me.GetComponent<CharacterStats>().health);
+    }
+
+    [Theory]
     [InlineData(10f, true)]
     [InlineData(-10f, false)]
     public void J13_AttackButtonShowsOnlyForATargetInTheDogsCone(float ahead, bool shown)
