@@ -14,10 +14,14 @@ public class HandleOffMeshLinks : MonoBehaviour
 	
 	void Update ()
     {
-		// Sets onAir while the agent is crossing a navigation-mesh link.
+		// Sets onAir while the agent is crossing a navigation-mesh link, and clears it after.
 		if(agent.isOnOffMeshLink)
         {
             anim.SetBool("onAir", true);
+        }
+        else
+        {
+            anim.SetBool("onAir", false);
         }
 	}
 }

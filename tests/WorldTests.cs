@@ -537,7 +537,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J20_RenderersToggleInEditModeAndTheLinkOnThePatrolsWaySetsOnAir()
+    public void J20_RenderersToggleInEditModeAndTheLinkOnThePatrolsWaySetsOnAirUntilCrossed()
     {
         var player = Play.Level(2);
         var lamps = Live("Lamps").GetComponent<ActivateDeactivateRenderers>();
@@ -557,5 +557,8 @@ public class WorldTests
         var patrol = Enemy("Patrol");
         Assert.False(patrol.GetComponent<Animator>().GetBool("onAir"));
         Assert.True(WaitFor(player, () => patrol.GetComponent<Animator>().GetBool("onAir"), 5));
+        Assert.True(WaitFor(player, () => !patrol.GetComponent<NavMeshAgent>().isOnOffMeshLink, 5));
+        player.Do("wait 0.1");
+        Assert.False(patrol.GetComponent<Animator>().GetBool("onAir"));
     }
 }
