@@ -352,9 +352,10 @@ public class HandleShooting : MonoBehaviour {
         {
             muzzle[i].Play();            
         }
-        // Measured from a point 100 units ahead of the screen centre back to the rocket model.
+        // Measured from a point 100 units ahead of the screen centre back to the rocket model, so
+        // the rocket faces along its reverse, toward that point.
         direction = (RPGModel.transform.position - Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 100)));
-        GameObject b = Instantiate(RPGPrefab, weaponManager.ReturnCurrentWeapon().bulletSpawner.transform.position, new Quaternion(direction.x, direction.y, direction.z, 0)) as GameObject;
+        GameObject b = Instantiate(RPGPrefab, weaponManager.ReturnCurrentWeapon().bulletSpawner.transform.position, Quaternion.LookRotation(-direction)) as GameObject;
         if(b.GetComponent<Rigidbody>())
         {
             // AddForce in the default Force mode, applied once, acts for a single physics step.

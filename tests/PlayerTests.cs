@@ -167,14 +167,20 @@ public class PlayerTests
     [Fact]
     public void J8_BozokaFiresRocketsThenOffersTheWatchAdButtonWhenNothingIsCarried()
     {
-        var player = Play.Level(2, primary: 8);
+        var player = Play.Level(3, primary: 8);
         Play.SkipCutscene(player);
         Assert.Equal("1/1", Ammo);
+        // With the guard gone from sight the camera is tilted up: the rocket leaves facing where it looks.
+        Live("Guard").transform.position += new Vector3(0, 0, 100);
+        player.Do("axis Mouse Y 5");
+        player.Do("wait 2");
+        player.Do("axis Mouse Y 0");
         player.Do("down FireButton");
         var seen = Hold(player, 1);
         Assert.Contains("text Canvas/Controls/WeaponText: 0/1", seen);
         Assert.Contains(seen, l => l.StartsWith("sound: Bozoka_Shot"));
-        Assert.Single(Engine.Objects, g => g.name == "RocketProjectile(Clone)");
+        var rocket = Assert.Single(Engine.Objects, g => g.name == "RocketProjectile(Clone)");
+        Assert.True(Vector3.Dot(rocket.transform.forward, Camera.main.transform.forward) > 0.95f);
         Assert.False(Play.Shown("Rocket"));
         // One pull clicks, the next loads the carried rocket, which goes; with nothing carried the watch-ad button shows.
         seen = Hold(player, 8);
