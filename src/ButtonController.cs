@@ -171,11 +171,11 @@ public class ButtonController : MonoBehaviour
 		for(int m=0;m<Bombs.Length;m++){
 			if (Bombs [m].gameObject.activeInHierarchy) {
 				// Kill pass for each active bomb: colliders within 20 units that carry
-				// CharacterStats and sit on layer 15. Each one reached must also carry
+				// CharacterStats, sit on layer 15 and are still alive. Each one reached must also carry
 				// bl_MiniMapItem and EnemyAI, since both are fetched and used without a check.
 				Collider[] hitColliders = Physics.OverlapSphere (Bombs [m].transform.position, 20);
 				for (int b = 0; b < hitColliders.Length; b++) {
-					if (hitColliders [b].GetComponent<CharacterStats> () && hitColliders [b].transform.gameObject.layer == 15) {
+					if (hitColliders [b].GetComponent<CharacterStats> () && hitColliders [b].transform.gameObject.layer == 15 && hitColliders [b].GetComponent<CharacterStats> ().health > 0) {
 						if (PlayerAutoTargetSight.Instance.gameObject.activeInHierarchy) {
 							if (PlayerAutoTargetSight.Instance.AutoTargetObj == hitColliders [b].transform.gameObject) {
 								PlayerAutoTargetSight.Instance.DisableAutoTarget ();

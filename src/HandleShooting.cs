@@ -702,15 +702,15 @@ public class HandleShooting : MonoBehaviour {
             else if (hit.transform.gameObject.layer == 26)
             {
                 // Layer 26 is an explosive target. Its ModelDestroy sits on the parent. Every
-                // layer-15 CharacterStats within 40 units is set to health -1 and must carry a
-                // bl_MiniMapItem.
+                // living layer-15 CharacterStats within 40 units is set to health -1, counted once,
+                // and must carry a bl_MiniMapItem.
                 hit.transform.parent.GetComponent<ModelDestroy>().DestroyModel();
                 WeaponEffects.Instance.ExplosionEffect(hit.transform.position);
 
                 Collider[] colliders = Physics.OverlapSphere(hit.transform.position, 40);
                 for (int j = 0; j < colliders.Length; j++)
                 {
-                    if (colliders[j].GetComponent<CharacterStats>() && colliders[j].transform.gameObject.layer == 15)
+                    if (colliders[j].GetComponent<CharacterStats>() && colliders[j].transform.gameObject.layer == 15 && colliders[j].GetComponent<CharacterStats>().health > 0f)
                     {
                         PlayerAutoTargetSight.Instance.DisableAutoTarget();
                         if (colliders[j].GetComponent<AlliesBehavior>())

@@ -357,12 +357,16 @@ public class WorldTests
         Assert.Equal(1f, Health());
     }
 
-    [Fact]
-    public void J14_FuelTankBlastCountsItsVictimsAndCompletesThenTheBombStillWrecks()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void J14_FuelTankAndBombBlastsCountEachVictimOnceAndTheTankCompletes(bool bombFirst)
     {
         // The picks the weapon screen opens on: Bozoka, then the UZI.
         var player = Play.Level(2, 8, 8);
         Play.SkipCutscene(player);
+        if (bombFirst)
+            player.Do("press ButtonController.BlastBomb");
         player.Do("press ButtonController.NextButton");
         // A dive forward brings the tank into reach of a quarter turn.
         player.Do("press ButtonController.JumpButton");
@@ -377,15 +381,19 @@ public class WorldTests
         var shot = player.Do("wait 0.5");
         player.Do("up FireButton");
         Assert.Contains("sound: Explosion", shot);
+        // Of the four, the bomb's guard and the tank's two are counted once each, whichever blast came first.
         Assert.Contains("text Canvas/Controls/EnemiesLeft/Count: 1", shot);
 
         Assert.Contains("shown Canvas/LevelCompletePanel", player.Do("wait 3"));
+        if (bombFirst)
+            return;
 
         // Enemies the tank killed lie within the bomb's reach: their minimap markers are already gone.
         var bomb = player.Do("press ButtonController.BlastBomb");
         Assert.DoesNotContain(shot.Concat(bomb), r => r.StartsWith("error"));
         Assert.Equal(3, bomb.Count(r => r == "sound: Explosion"));
         Assert.True(Live("Jeep").transform.Find("Destroyed").gameObject.activeSelf);
+        Assert.Equal("1", Play.Text("Count"));
     }
 
     // ---- J18 sound effects
