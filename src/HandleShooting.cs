@@ -856,6 +856,10 @@ public class HandleShooting : MonoBehaviour {
                             EnemyCount.Instance.ActiveObjectivePanel();
                         }
                     }
+
+                    hit.transform.root.GetComponent<bl_MiniMapItem>().DestroyItem(true);
+
+                    RemoveFromDogSigth(hit.transform.root.gameObject);
                 }
 
                 hit.transform.root.gameObject.GetComponent<CharacterStats>().alert = true;
@@ -882,10 +886,6 @@ public class HandleShooting : MonoBehaviour {
                     hit.transform.root.gameObject.GetComponent<EnemyAI>().target = transform.GetComponent<CharacterStats>();
                     hit.transform.root.gameObject.GetComponent<EnemyAI>().AI_State_Chase();
                 }
-
-                hit.transform.root.GetComponent<bl_MiniMapItem>().DestroyItem(true);
-
-                RemoveFromDogSigth(hit.transform.root.gameObject);
             }
             else if (hit.transform.gameObject.layer == 24)
             {

@@ -216,6 +216,30 @@ public class PlayerTests
         Assert.False(Play.Shown("HeadShot"));
     }
 
+    [Fact]
+    public void J8_FleshHitsHurtTheSentryAndOnlyTheKillingOneDropsHimFromTheDogsTargets()
+    {
+        var player = Play.Level(1);
+        Play.SkipCutscene(player);
+        var sentry = Live("Sentry").GetComponent<CharacterStats>();
+        // Held by the dog's sight as an enemy it sees; raised so his body (tagged Flesh) is where his head was.
+        DogSigth.trackingTargets.Add(sentry);
+        sentry.transform.position += Vector3.up * 1.0f;
+        player.Do("axis Mouse Y 5");
+        player.Do("wait 2");
+        player.Do("axis Mouse Y 0");
+        player.Do("down FireButton");
+        player.Do("wait 0.4");
+        player.Do("up FireButton");
+        Assert.InRange(sentry.health, 1f, 99f);
+        Assert.Contains(sentry, DogSigth.trackingTargets);
+        player.Do("down FireButton");
+        player.Do("wait 3");
+        player.Do("up FireButton");
+        Assert.True(sentry.health <= 0);
+        Assert.DoesNotContain(sentry, DogSigth.trackingTargets);
+    }
+
     [Theory]
     [InlineData(1, 1, "Ak47", "Colt")]
     [InlineData(2, 2, "AR15", "Berreta")]
