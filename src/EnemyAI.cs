@@ -222,11 +222,11 @@ public class EnemyAI : MonoBehaviour
 
 	/// <summary>
 	/// The string must match the name of a method on this class exactly. Invoke schedules the call
-	/// rather than running it inside this one.
+	/// after the delay rather than running it inside this one.
 	/// </summary>
 	public void ChangeAIBehaviour(string behaviour, float delay)
 	{
-		Invoke(behaviour, 0f);
+		Invoke(behaviour, delay);
 	}
 
 	public void AI_State_Normal()

@@ -100,6 +100,7 @@ public class HandleShooting : MonoBehaviour {
         shakeCam = camPivot.GetComponentInParent<ShakeCamera>();
 
         targetFov = normalFov;
+        curFov = normalFov;
     }
 
     public void Tick()
@@ -555,8 +556,8 @@ public class HandleShooting : MonoBehaviour {
             muzzle[i].Play();
         }
         // A left-hand weapon fires a second sound and muzzle set and uses a second bullet, so each
-        // shot costs two rounds.
-        if (WeaponManager.Instance.newWeapon.WeaponLeftHand)
+        // shot costs two rounds; with one round left only one gun fires.
+        if (WeaponManager.Instance.newWeapon.WeaponLeftHand && curBullets > 1)
         {
             characterAudioManager.PlayGunSound();
             for (int i = 0; i < muzzle2.Length; i++)

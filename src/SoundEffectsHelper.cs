@@ -211,17 +211,16 @@ public class SoundEffectsHelper : MonoBehaviour
 		HandlingEnemySounds (originalClip);
 		if (EnemySounds) {
 			float instanceVolume=0;
-			// For example, 22 gives 0.5 and 33 gives 0.3. A distance between bands, such as 25.5,
-			// falls through to 0.15.
+			// For example, 22 gives 0.5, 25.5 gives 0.4 and 33 gives 0.3.
 			if (EnemyAI.distance<20) {
 				instanceVolume=1f;
 			} else if(EnemyAI.distance>=20 && EnemyAI.distance<=25) {
 				instanceVolume=0.5f;
 			}
-			else if(EnemyAI.distance>=26 && EnemyAI.distance<=30) {
+			else if(EnemyAI.distance>25 && EnemyAI.distance<=30) {
 				instanceVolume=0.4f;
 			}
-			else if(EnemyAI.distance>=31 && EnemyAI.distance<=35) {
+			else if(EnemyAI.distance>30 && EnemyAI.distance<=35) {
 				instanceVolume=0.3f;
 			}
 			else{

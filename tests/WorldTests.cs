@@ -421,7 +421,7 @@ public class WorldTests
     [InlineData(19.9f, "")]
     [InlineData(20f, " (0.5)")]
     [InlineData(25f, " (0.5)")]
-    [InlineData(25.5f, " (0.15)")]
+    [InlineData(25.5f, " (0.4)")]
     [InlineData(26f, " (0.4)")]
     [InlineData(30f, " (0.4)")]
     [InlineData(31f, " (0.3)")]
