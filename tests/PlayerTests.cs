@@ -196,48 +196,43 @@ public class PlayerTests
         Assert.False(Play.Shown("WatchAdButton"));
     }
 
-    [Fact]
-    public void J8_HeadshotKillsTheSentryAndShowsTheBanner()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void J8_AHeadshotKillsTheSentryWithItsBannerAndFleshHitsWearHimDown(bool body)
     {
         var player = Play.Level(1);
         Play.SkipCutscene(player);
         var sentry = Live("Sentry").GetComponent<CharacterStats>();
-        // The camera tilted fully up puts the crosshair on the head of the sentry on the tower ahead.
+        // Held by the dog's sight as an enemy it sees. The camera tilted fully up puts the crosshair on the head of
+        // the sentry on the tower ahead, or, with him raised by 1, on his body (tagged Flesh).
+        DogSigth.trackingTargets.Add(sentry);
+        if (body)
+            sentry.transform.position += Vector3.up;
         player.Do("axis Mouse Y 5");
         player.Do("wait 2");
         player.Do("axis Mouse Y 0");
         player.Do("down FireButton");
         var seen = player.Do("wait 0.4");
         player.Do("up FireButton");
+        if (body)
+        {
+            // Hits that leave him alive keep him the dog's; the killing one takes him off its list.
+            Assert.InRange(sentry.health, 1f, 99f);
+            Assert.Contains(sentry, DogSigth.trackingTargets);
+            player.Do("down FireButton");
+            player.Do("wait 3");
+            player.Do("up FireButton");
+            Assert.True(sentry.health <= 0);
+            Assert.DoesNotContain(sentry, DogSigth.trackingTargets);
+            return;
+        }
         Assert.Contains("text Canvas/Controls/HeadShot: HEADSHOT", seen);
         Assert.Contains(seen, l => l.StartsWith("sound: HeadShoot"));
         Assert.Equal(0, sentry.health);
+        Assert.DoesNotContain(sentry, DogSigth.trackingTargets);
         player.Do("wait 2");
         Assert.False(Play.Shown("HeadShot"));
-    }
-
-    [Fact]
-    public void J8_FleshHitsHurtTheSentryAndOnlyTheKillingOneDropsHimFromTheDogsTargets()
-    {
-        var player = Play.Level(1);
-        Play.SkipCutscene(player);
-        var sentry = Live("Sentry").GetComponent<CharacterStats>();
-        // Held by the dog's sight as an enemy it sees; raised so his body (tagged Flesh) is where his head was.
-        DogSigth.trackingTargets.Add(sentry);
-        sentry.transform.position += Vector3.up * 1.0f;
-        player.Do("axis Mouse Y 5");
-        player.Do("wait 2");
-        player.Do("axis Mouse Y 0");
-        player.Do("down FireButton");
-        player.Do("wait 0.4");
-        player.Do("up FireButton");
-        Assert.InRange(sentry.health, 1f, 99f);
-        Assert.Contains(sentry, DogSigth.trackingTargets);
-        player.Do("down FireButton");
-        player.Do("wait 3");
-        player.Do("up FireButton");
-        Assert.True(sentry.health <= 0);
-        Assert.DoesNotContain(sentry, DogSigth.trackingTargets);
     }
 
     [Theory]
