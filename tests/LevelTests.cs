@@ -21,7 +21,7 @@ public class LevelTests
     [InlineData(14, 2, 50, 1000f)]
     [InlineData(15, 3, 80, 1000f)]
     [InlineData(16, 1, 50, 1000f)]
-    public void J4_LevelSetupActivatesOnlyItsLevelAndEnvironment(int level, int env, int range, float far)
+    public void LevelSetupActivatesOnlyItsLevelAndEnvironment(int level, int env, int range, float far)
     {
         Play.Level(level);
         var manager = TempGameManager.Instance;
@@ -36,7 +36,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J4_J21_InterstitialIsAskedForUnlessAdsWereRemoved()
+    public void InterstitialIsAskedForUnlessAdsWereRemoved()
     {
         Play.Level(2).Do("wait 0.1");
         Assert.Contains("ad: AdMob ShowInterstitialAd", Engine.Records);
@@ -50,7 +50,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J5_CutsceneTypesSpeaksAndMovesTheCameraPerLineThenRestoresControls()
+    public void CutsceneTypesSpeaksAndMovesTheCameraPerLineThenRestoresControls()
     {
         var player = Play.Level(3);
         player.Do("wait 0.1");
@@ -97,7 +97,7 @@ public class LevelTests
     [InlineData(14, "levelforo", "levelfort")]
     [InlineData(15, "levelfifo", "levelfift")]
     [InlineData(16, "levelsixo", "levelsixt")]
-    public void J5_EachLevelSpeaksItsOwnLines(int level, string first, string second)
+    public void EachLevelSpeaksItsOwnLines(int level, string first, string second)
     {
         var player = Play.Level(level);
         while (!Play.Shown("NextButton")) player.Do("wait 0.5");
@@ -109,7 +109,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J17_PauseResumeMutesAndFreezesThenRestores()
+    public void PauseResumeMutesAndFreezesThenRestores()
     {
         var player = Play.Level(2);
         Play.SkipCutscene(player);
@@ -130,7 +130,7 @@ public class LevelTests
     [InlineData("MainMenu", "Loading")]
     [InlineData("NextButton", "MainMenu")]
     [InlineData("LevelSelection", "LevelSelection")]
-    public void J17_EndOfLevelButtonsLoadTheirScene(string button, string scene)
+    public void EndOfLevelButtonsLoadTheirScene(string button, string scene)
     {
         var player = Play.Level(2);
         Play.SkipCutscene(player);
@@ -141,7 +141,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J17_SettingButtonFreezesTimeTwoSecondsLaterAndReportsTheMissingCallback()
+    public void SettingButtonFreezesTimeTwoSecondsLaterAndReportsTheMissingCallback()
     {
         var player = Play.Level(2);
         Play.SkipCutscene(player);

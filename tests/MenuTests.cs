@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void J1_ChoosingAnUnlockedStageSavesItAndOpensWeaponSelection()
+    public void ChoosingAnUnlockedStageSavesItAndOpensWeaponSelection()
     {
         var player = Play.Open("MainMenu");
         player.Do("press StagesSelectionWithAnimation.NextStage");
@@ -24,7 +24,7 @@ public class MenuTests
     [InlineData(4, 5, "1")]
     [InlineData(6, 7, "3")]
     [InlineData(15, 16, "1")]
-    public void J1_StageCounterMapsToLevelAndScene(int counter, int level, string scene)
+    public void StageCounterMapsToLevelAndScene(int counter, int level, string scene)
     {
         Play.Open("MainMenu");
         StagesSelectionWithAnimation.Counter = counter;
@@ -34,7 +34,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J1_StageWhosePreviousLevelIsNotCompletedChangesNothing()
+    public void StageWhosePreviousLevelIsNotCompletedChangesNothing()
     {
         var player = Play.Open("MainMenu");
         PlayerPrefs.SetInt("Level2Completed", 0);
@@ -49,7 +49,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_WeaponSelectionSavesPrimaryThenSecondaryAndFadesToDifficulty()
+    public void WeaponSelectionSavesPrimaryThenSecondaryAndFadesToDifficulty()
     {
         var player = Play.Open("MainMenu");
         player.Do("press LevelButtonHandler.CityLevel_1");
@@ -69,7 +69,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_LockedWeaponShowsItsNoticeAndCannotBeConfirmed()
+    public void LockedWeaponShowsItsNoticeAndCannotBeConfirmed()
     {
         var player = Play.Open("MainMenu");
         for (int level = 1; level <= 16; level++) PlayerPrefs.SetInt("Level" + level + "Completed", 0);
@@ -104,7 +104,7 @@ public class MenuTests
     [InlineData(10, 6)]
     [InlineData(12, 7)]
     [InlineData(14, 8)]
-    public void J2_NextShowsNoLockOnAWeaponWhoseConfirmLevelIsCompleted(int level, int weapon)
+    public void NextShowsNoLockOnAWeaponWhoseConfirmLevelIsCompleted(int level, int weapon)
     {
         // Only that level completed: stepping onto the weapon with Next shows no notice on either panel, and both
         // confirms take it.
@@ -128,7 +128,7 @@ public class MenuTests
     [InlineData("Easy", 0)]
     [InlineData("Medium", 1)]
     [InlineData("Hard", 2)]
-    public void J3_DifficultyIsSavedAndTheChosenLevelLoads(string button, int difficulty)
+    public void DifficultyIsSavedAndTheChosenLevelLoads(string button, int difficulty)
     {
         var player = Play.Open("MainMenu");
         player.Do("press StagesSelectionWithAnimation.NextStage");
@@ -142,7 +142,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_SettingButtonsSaveDifficultyWithoutLoading()
+    public void SettingButtonsSaveDifficultyWithoutLoading()
     {
         var player = Play.Open("MainMenu");
         player.Do("press ButtonScript.Hard_Setting");
@@ -153,7 +153,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J17_MenuPanelsUrlsQuitBackKeyAndUnpaidNoAds()
+    public void MenuPanelsUrlsQuitBackKeyAndUnpaidNoAds()
     {
         var player = Play.Open("MainMenu");
         Assert.Contains("shown Canvas/QuitPanel", player.Do("press ButtonScript.Quit"));
@@ -179,7 +179,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J21_MenuAsksForAdsThroughTheStandIns()
+    public void MenuAsksForAdsThroughTheStandIns()
     {
         Play.Open("MainMenu");
         Assert.Contains("ad: StartApp loadAd", Engine.Records);

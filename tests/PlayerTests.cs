@@ -28,7 +28,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J6_TutorialStepsAreTypedSpokenHintedAndCompleteTheLevel()
+    public void TutorialStepsAreTypedSpokenHintedAndCompleteTheLevel()
     {
         var player = Play.Level(1);
         Play.SkipCutscene(player);
@@ -69,7 +69,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J7_PlayerWalksAndRunsTheRigFollowsAndTurnsWithDragScaledByAim()
+    public void PlayerWalksAndRunsTheRigFollowsAndTurnsWithDragScaledByAim()
     {
         var player = Play.Level(1);
         Play.SkipCutscene(player);
@@ -120,7 +120,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J7_AutoTargetTurnsTheRigToFaceTheEnemy()
+    public void AutoTargetTurnsTheRigToFaceTheEnemy()
     {
         // Level 3 starts with its guard 15 ahead, inside the auto-target sight.
         var player = Play.Level(3);
@@ -137,7 +137,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J8_HoldingFireKillsAndCountsTheEnemyThenEmptiesAndReloads()
+    public void HoldingFireKillsAndCountsTheEnemyThenEmptiesAndReloads()
     {
         // The tutorial's target stands 30 ahead; the secondary pick (Colt: 0.3 s, 20 damage) is in hand.
         var player = Play.Level(1);
@@ -165,7 +165,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J8_BozokaFiresRocketsThenOffersTheWatchAdButtonWhenNothingIsCarried()
+    public void BozokaFiresRocketsThenOffersTheWatchAdButtonWhenNothingIsCarried()
     {
         var player = Play.Level(3, primary: 8);
         Play.SkipCutscene(player);
@@ -189,7 +189,7 @@ public class PlayerTests
         Assert.Equal(2, Engine.Objects.Count(g => g.name == "RocketProjectile(Clone)"));
         Assert.True(Play.Shown("WatchAdButton"));
 
-        // J21: watching asks the ad stand-ins (never ready, so AdMob's interstitial) and refills all the same.
+        // Watching asks the ad stand-ins (never ready, so AdMob's interstitial) and refills all the same.
         var watched = player.Do("press ButtonController.WatchAddButton");
         Assert.Contains("ad: AdMob ShowInterstitialAd", watched);
         Assert.Contains("text Canvas/Controls/WeaponText: 1/1", watched);
@@ -199,7 +199,7 @@ public class PlayerTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void J8_AHeadshotKillsTheSentryWithItsBannerAndFleshHitsWearHimDown(bool body)
+    public void AHeadshotKillsTheSentryWithItsBannerAndFleshHitsWearHimDown(bool body)
     {
         var player = Play.Level(1);
         Play.SkipCutscene(player);
@@ -245,7 +245,7 @@ public class PlayerTests
     [InlineData(7, 7, "RPK", "Skorpion")]
     [InlineData(8, 8, "Bozoka", "UZI")]
     [InlineData(0, 5, "Sig", "Sig")]
-    public void J9_SavedPicksMapToWeaponsAndLevelOneFallsBackToTheFirstSlot(int primary, int secondary, string primaryId, string secondaryId)
+    public void SavedPicksMapToWeaponsAndLevelOneFallsBackToTheFirstSlot(int primary, int secondary, string primaryId, string secondaryId)
     {
         // An unmapped primary (0) repeats the secondary; level 1 asks for slot 6, which falls back to slot 0.
         Play.Level(1, primary, secondary).Do("wait 0.1");
@@ -255,7 +255,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J9_SavedPicksSwitchingPickupAndRefill()
+    public void SavedPicksSwitchingPickupAndRefill()
     {
         var player = Play.Level(2, primary: 8, secondary: 4);
         Play.SkipCutscene(player);
@@ -299,7 +299,7 @@ public class PlayerTests
     [InlineData(true, 10, 50, "30/30")]
     [InlineData(true, 10, 15, "25/0")]
     [InlineData(true, 10, 0, "10/0")]
-    public void J8_ReloadLoadsWhatIsCarriedOrOffersTheWatchAdButton(bool button, int loaded, int carried, string after)
+    public void ReloadLoadsWhatIsCarriedOrOffersTheWatchAdButton(bool button, int loaded, int carried, string after)
     {
         // Auto: the empty pull clicks, the next loads. Button: tops up the magazine (30) from what is carried.
         var player = Play.Level(2);
@@ -323,7 +323,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J15_TimeButtonSpendsAChargeAndSlowsEverythingUntilPressedAgain()
+    public void TimeButtonSpendsAChargeAndSlowsEverythingUntilPressedAgain()
     {
         var player = Play.Level(2);
         Play.SkipCutscene(player);
@@ -346,7 +346,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J15_WithNoChargeLeftSlowMotionCannotStartButCanStillEnd()
+    public void WithNoChargeLeftSlowMotionCannotStartButCanStillEnd()
     {
         var player = Play.Level(2);
         Play.SkipCutscene(player);
@@ -363,7 +363,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J16_JumpDivesAndLiesUntilGetUpZoomAndRunToggle()
+    public void JumpDivesAndLiesUntilGetUpZoomAndRunToggle()
     {
         var player = Play.Level(2);
         Play.SkipCutscene(player);

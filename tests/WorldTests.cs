@@ -30,10 +30,10 @@ public class WorldTests
         return player;
     }
 
-    // ---- J10 enemy AI
+    // ---- enemy AI
 
     [Fact]
-    public void J10_EnemiesPatrolSpotTheWalkingPlayerTakeCoverAlertAlliesAndShoot()
+    public void EnemiesPatrolSpotTheWalkingPlayerTakeCoverAlertAlliesAndShoot()
     {
         var player = LevelAfterCutscene(2);
         var patrol = Enemy("Patrol");
@@ -64,7 +64,7 @@ public class WorldTests
     [InlineData(10f, false, true)]
     [InlineData(10f, true, false)]
     [InlineData(-10f, false, false)]
-    public void J10_EnemySeesOnlyInFrontWithAClearRay(float ahead, bool wall, bool seen)
+    public void EnemySeesOnlyInFrontWithAClearRay(float ahead, bool wall, bool seen)
     {
         var player = LevelAfterCutscene(3);
         var guard = Enemy("Guard");
@@ -80,7 +80,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J10_FarEnemiesArePausedDeadOnesNotAndNearOnesResume()
+    public void FarEnemiesArePausedDeadOnesNotAndNearOnesResume()
     {
         var player = LevelAfterCutscene(2);
         player.Do("press ButtonController.BlastBomb");
@@ -97,10 +97,10 @@ public class WorldTests
         Assert.True(guard.GetComponent<NavMeshAgent>().enabled);
     }
 
-    // ---- J11 player death and game over
+    // ---- player death and game over
 
     [Fact]
-    public void J11_ShotDownPlayerDiesTheDogDiesTooAndGameOverShows2sLater()
+    public void ShotDownPlayerDiesTheDogDiesTooAndGameOverShows2sLater()
     {
         var player = LevelAfterCutscene(2);
         player.Do("axis Vertical 1");
@@ -119,7 +119,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J10_EnemiesWhoseCoverIsOutOfSightOfThePlayerAttackInTheOpen()
+    public void EnemiesWhoseCoverIsOutOfSightOfThePlayerAttackInTheOpen()
     {
         var player = LevelAfterCutscene(2);
         var cover = Live("Cover").transform.position;
@@ -144,7 +144,7 @@ public class WorldTests
     [Theory]
     [InlineData(4f, true)]
     [InlineData(7f, false)]
-    public void J11_BombKillsThePlayerOnlyWithinFiveUnits(float distance, bool dies)
+    public void BombKillsThePlayerOnlyWithinFiveUnits(float distance, bool dies)
     {
         var player = LevelAfterCutscene(2);
         Me.position = Live("Bomb").transform.position + new Vector3(distance, 0, 0);
@@ -154,10 +154,10 @@ public class WorldTests
         Assert.Equal(dies, Play.Shown("GameOverPanel"));
     }
 
-    // ---- J12 objectives and level complete
+    // ---- objectives and level complete
 
     [Fact]
-    public void J12_LastKillShowsTheObjectiveFor2sThenTheLevelCompletes()
+    public void LastKillShowsTheObjectiveFor2sThenTheLevelCompletes()
     {
         var player = Play.Level(3);
         PlayerPrefs.SetInt("Level3Completed", 0);
@@ -179,7 +179,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J12_ShootingTheFuelTruckCompletesItsObjectiveThenTheExtractionPointEndsTheLevel()
+    public void ShootingTheFuelTruckCompletesItsObjectiveThenTheExtractionPointEndsTheLevel()
     {
         var player = LevelAfterCutscene(4);
         PlayerPrefs.SetInt("Level4Completed", 0);
@@ -206,7 +206,7 @@ public class WorldTests
     [Theory]
     [InlineData("EnemyCount")]
     [InlineData("EnemyCount1")]
-    public void J12_CountAtZeroCompletesTheLevelOnlyOnceEveryObjectiveIsDone(string counter)
+    public void CountAtZeroCompletesTheLevelOnlyOnceEveryObjectiveIsDone(string counter)
     {
         var player = LevelAfterCutscene(2);
         PlayerPrefs.SetInt("Level2Completed", 0);
@@ -230,10 +230,10 @@ public class WorldTests
         Assert.True(Play.Shown("LevelCompletePanel"));
     }
 
-    // ---- J13 dog companion
+    // ---- dog companion
 
     [Fact]
-    public void J13_DogAttackButtonSendsTheDogToBiteItsTargetWhichDiesAndIsCounted()
+    public void DogAttackButtonSendsTheDogToBiteItsTargetWhichDiesAndIsCounted()
     {
         var player = LevelAfterCutscene(2);
         var dog = DogScript.Instance;
@@ -260,7 +260,7 @@ public class WorldTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void J13_ATargetThatStepsAwayOrIsDestroyedDuringTheBiteIsKilledOnlyOnArrivalAndNeverThePlayer(bool destroyed)
+    public void ATargetThatStepsAwayOrIsDestroyedDuringTheBiteIsKilledOnlyOnArrivalAndNeverThePlayer(bool destroyed)
     {
         var player = LevelAfterCutscene(2);
         var dog = DogScript.Instance;
@@ -292,7 +292,7 @@ public class WorldTests
     [Theory]
     [InlineData(10f, true)]
     [InlineData(-10f, false)]
-    public void J13_AttackButtonShowsOnlyForATargetInTheDogsCone(float ahead, bool shown)
+    public void AttackButtonShowsOnlyForATargetInTheDogsCone(float ahead, bool shown)
     {
         var player = LevelAfterCutscene(3);
         var guard = Live("Guard").transform;
@@ -309,7 +309,7 @@ public class WorldTests
     [InlineData(false, 10f, 14f, "Walk")]
     [InlineData(true, 3f, 7f, "Run")]
     [InlineData(true, 10f, 21f, "Run")]
-    public void J13_DogFollowsAtWalkOrRunSpeedByDistance(bool run, float behind, float speed, string clip)
+    public void DogFollowsAtWalkOrRunSpeedByDistance(bool run, float behind, float speed, string clip)
     {
         var player = LevelAfterCutscene(3);
         if (run) player.Do("press ButtonController.RunButton");
@@ -321,7 +321,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J13_DogReachingThePlayerFromTheFrontGoesRoundToItsBack()
+    public void DogReachingThePlayerFromTheFrontGoesRoundToItsBack()
     {
         var player = LevelAfterCutscene(3);
         var dog = DogScript.Instance;
@@ -332,10 +332,10 @@ public class WorldTests
         Assert.True(Vector3.Distance(dog.transform.position, dog.PlayerBack.transform.position) < 2);
     }
 
-    // ---- J14 bomb
+    // ---- bomb
 
     [Fact]
-    public void J14_BombKillsEnemiesWithin20WrecksWhatIsCloseAndExplodesAtTheBomb()
+    public void BombKillsEnemiesWithin20WrecksWhatIsCloseAndExplodesAtTheBomb()
     {
         var player = LevelAfterCutscene(2);
         var bomb = Live("Bomb").transform.position;
@@ -360,7 +360,7 @@ public class WorldTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void J14_FuelTankAndBombBlastsCountEachVictimOnceAndTheTankCompletes(bool bombFirst)
+    public void FuelTankAndBombBlastsCountEachVictimOnceAndTheTankCompletes(bool bombFirst)
     {
         // The picks the weapon screen opens on: Bozoka, then the UZI.
         var player = Play.Level(2, 8, 8);
@@ -396,12 +396,12 @@ public class WorldTests
         Assert.Equal("1", Play.Text("Count"));
     }
 
-    // ---- J18 sound effects
+    // ---- sound effects
 
     static readonly string[] EnemyCalls = { "GetDown", "GoThere", "CircleParameter", "OpenFire", "EnemyFire" };
 
     [Fact]
-    public void J18_EnemyCallsAreSpacedByTheCooldownAndDeathsPlayAt06()
+    public void EnemyCallsAreSpacedByTheCooldownAndDeathsPlayAt06()
     {
         var player = LevelAfterCutscene(2);
         player.Do("axis Vertical 1");
@@ -427,7 +427,7 @@ public class WorldTests
     [InlineData(31f, " (0.3)")]
     [InlineData(35f, " (0.3)")]
     [InlineData(35.5f, " (0.15)")]
-    public void J18_EnemySoundVolumeFallsByDistanceBand(float distance, string volume)
+    public void EnemySoundVolumeFallsByDistanceBand(float distance, string volume)
     {
         Play.Level(2);
         EnemyAI.distance = distance;
@@ -445,7 +445,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J18_EnemySoundCooldownCycles2_3_4sAndRestartsOnEveryCall()
+    public void EnemySoundCooldownCycles2_3_4sAndRestartsOnEveryCall()
     {
         var player = Play.Level(2);
         EnemyAI.distance = 10;
@@ -460,7 +460,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J18_RpgBlastPlaysAtMostOncePer2s()
+    public void RpgBlastPlaysAtMostOncePer2s()
     {
         var player = Play.Level(2);
         int Blast(string wait) => Heard(player, wait, "RPGBlastEffect", "RPGBlast");
@@ -475,17 +475,17 @@ public class WorldTests
     [InlineData("Die1Effect", "Die1 (0.6)")]
     [InlineData("Die2Effect", "Die2 (0.6)")]
     [InlineData("Die3Effect", "Die3")]
-    public void J18_OnlyDie1AndDie2PlayAt06(string effect, string heard)
+    public void OnlyDie1AndDie2PlayAt06(string effect, string heard)
     {
         Play.Level(2);
         Player.Press("SoundEffectsHelper." + effect);
         Assert.Contains("sound: " + heard, Engine.Records);
     }
 
-    // ---- J19 points of interest
+    // ---- points of interest
 
     [Fact]
-    public void J19_PoiAlertsTheCharacterInsideAndBodyPoisRegisterDisabled()
+    public void PoiAlertsTheCharacterInsideAndBodyPoisRegisterDisabled()
     {
         var player = Play.Level(2);
         player.Do("wait 1.5");
@@ -504,7 +504,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J19_EnemySeeingADeadBodyGoesOnAlertTowardIt()
+    public void EnemySeeingADeadBodyGoesOnAlertTowardIt()
     {
         var player = LevelAfterCutscene(2);
         var guard = Enemy("Guard");
@@ -518,10 +518,10 @@ public class WorldTests
         Assert.Equal(body.transform.position, officer.GetComponent<NavMeshAgent>().destination);
     }
 
-    // ---- J20 scene utilities
+    // ---- scene utilities
 
     [Fact]
-    public void J20_LevelStartSwitchesFarPropsOffMarksBackSlotsSilencesTheJeepAndPausesEnemies()
+    public void LevelStartSwitchesFarPropsOffMarksBackSlotsSilencesTheJeepAndPausesEnemies()
     {
         var player = Play.Level(2);
         var seen = player.Do("wait 0.1");
@@ -545,7 +545,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J20_RenderersToggleInEditModeAndTheLinkOnThePatrolsWaySetsOnAirUntilCrossed()
+    public void RenderersToggleInEditModeAndTheLinkOnThePatrolsWaySetsOnAirUntilCrossed()
     {
         var player = Play.Level(2);
         var lamps = Live("Lamps").GetComponent<ActivateDeactivateRenderers>();
