@@ -148,7 +148,7 @@ public class EnemyAI : MonoBehaviour
 			{
 				// OnlyOnce makes the first-contact sound play once per enemy. In chase it waits
 				// for a target, while hastarget clears it even without one.
-				distance = Vector3.Distance(base.transform.position, PlayerControl.Instance.transform.position);
+				distance = Vector3.Distance(transform.position, PlayerControl.Instance.transform.position);
 				SoundEffectsHelper.Instance.DifferentEnemySound();
 				OnlyOnce = false;
 			}
@@ -161,7 +161,7 @@ public class EnemyAI : MonoBehaviour
 				if (target)
 				{
 					SoundEffectsHelper.Instance.DifferentEnemySound();
-					distance = Vector3.Distance(base.transform.position, PlayerControl.Instance.transform.position);
+					distance = Vector3.Distance(transform.position, PlayerControl.Instance.transform.position);
 				}
 				OnlyOnce = false;
 			}
@@ -176,7 +176,7 @@ public class EnemyAI : MonoBehaviour
 		case AIstates.attack:
 			if (!charStats.hasCover)
 			{
-				if (AttackingSound && (bool)target)
+				if (AttackingSound && target)
 				{
 					SoundEffectsHelper.Instance.DifferentEnemySound2();
 				}
@@ -184,7 +184,7 @@ public class EnemyAI : MonoBehaviour
 			}
 			else
 			{
-				if (AttackingSound && (bool)target)
+				if (AttackingSound && target)
 				{
 					SoundEffectsHelper.Instance.DifferentEnemySound2();
 				}
@@ -207,7 +207,7 @@ public class EnemyAI : MonoBehaviour
 	/// </summary>
 	public void Tick()
 	{
-		if (Vector3.Distance(base.transform.position, PlayerControl.Instance.transform.position) < ActiveRange || !TempGameManager.CutsceneOver )
+		if (Vector3.Distance(transform.position, PlayerControl.Instance.transform.position) < ActiveRange || !TempGameManager.CutsceneOver )
 		{
 			LessUpdate ();
 		} else if (GetComponent<CharacterStats> ().health <= 0) {
@@ -307,7 +307,7 @@ public class EnemyAI : MonoBehaviour
 
 	private void TargetAvailable()
 	{
-		if ((bool)target)
+		if (target)
 		{
 			if(sightRaycasts())
 			ChangeAIBehaviour("AI_State_HasTarget", 0f);
@@ -316,34 +316,34 @@ public class EnemyAI : MonoBehaviour
 
 	public void LookAtTarget(Vector3 positionToLook)
 	{
-		Vector3 normalized = positionToLook - base.transform.position;
-		normalized.y = 0f;
+		Vector3 direction = positionToLook - transform.position;
+		direction.y = 0f;
 		// Falls back to the current facing when the target is straight above or below, so
 		// LookRotation never gets a zero vector.
-		if (normalized == Vector3.zero)
+		if (direction == Vector3.zero)
 		{
-			normalized = base.transform.forward;
+			direction = transform.forward;
 		}
-		float num = Vector3.Angle(base.transform.forward, normalized);
-		if (num > 0.1f)
+		float angle = Vector3.Angle(transform.forward, direction);
+		if (angle > 0.1f)
 		{
-			targetRot = Quaternion.LookRotation(normalized);
-			base.transform.localRotation = Quaternion.Slerp(base.transform.localRotation, targetRot, Time.deltaTime * 3f);
+			targetRot = Quaternion.LookRotation(direction);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, targetRot, Time.deltaTime * 3f);
 		}
 	}
 
 	public void LookAtTargetIK(Vector3 positionToLook)
 	{
-		Vector3 normalized = positionToLook - base.transform.position;
-		normalized.y = 0f;
-		if (normalized == Vector3.zero)
+		Vector3 direction = positionToLook - transform.position;
+		direction.y = 0f;
+		if (direction == Vector3.zero)
 		{
-			normalized = base.transform.forward;
+			direction = transform.forward;
 		}
-		float num = Vector3.Angle(base.transform.forward, normalized);
+		float angle = Vector3.Angle(transform.forward, direction);
 		// Turning starts past 45 degrees and stops within 1 degree. While it turns, or while in
 		// cover, the enemy stays in overrideUpdateOrder with no duplicates.
-		if (num > 45f)
+		if (angle > 45f)
 		{
 			if (!enManager.overrideUpdateOrder.Contains(this))
 			{
@@ -353,9 +353,9 @@ public class EnemyAI : MonoBehaviour
 		}
 		if (rotateToFaceTarget)
 		{
-			targetRot = Quaternion.LookRotation(normalized);
-			base.transform.localRotation = Quaternion.Slerp(base.transform.localRotation, targetRot, Time.deltaTime * 3f);
-			if (num < 1f)
+			targetRot = Quaternion.LookRotation(direction);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, targetRot, Time.deltaTime * 3f);
+			if (angle < 1f)
 			{
 				if (enManager.overrideUpdateOrder.Contains(this))
 				{
@@ -387,11 +387,11 @@ public class EnemyAI : MonoBehaviour
 		{
 			lp = target.transform.position;
 		}
-		Vector3 a = base.transform.position + raycastStartOffset;
-		Vector3 vector = lp - a;
+		Vector3 origin = transform.position + raycastStartOffset;
+		Vector3 toTarget = lp - origin;
 		// Sight counts only if the first thing hit is the current target's CharacterStats on layer
 		// 11. Anything in between blocks it.
-		if (Physics.Raycast(a, vector + Vector3.up, out hitInfo, sDistance, (int)excludeLayers) && (bool)hitInfo.transform.GetComponent<CharacterStats>() && (bool)target && hitInfo.transform.GetComponent<CharacterStats>() == target && hitInfo.transform.gameObject.layer == 11)
+		if (Physics.Raycast(origin, toTarget + Vector3.up, out hitInfo, sDistance, excludeLayers) && hitInfo.transform.GetComponent<CharacterStats>() && target && hitInfo.transform.GetComponent<CharacterStats>() == target && hitInfo.transform.gameObject.layer == 11)
 		{
 				result = true;
 		}
