@@ -121,26 +121,26 @@ public class HandleShooting : MonoBehaviour {
         {
             if (!StateManager.Instance.Reloading && StateManager.Instance.Aim && AnimationControl.Instance.anim.GetFloat("Forward") == 0 && AnimationControl.Instance.anim.GetFloat("Sideways") == 0)
             {
-                float layerWeights3 = AnimationControl.Instance.anim.GetLayerWeight(2);
-                layerWeights3 = Mathf.Lerp(layerWeights3, 1, 5.5f * Time.deltaTime);
-                AnimationControl.Instance.anim.SetLayerWeight(2, layerWeights3);
+                float layerWeight = AnimationControl.Instance.anim.GetLayerWeight(2);
+                layerWeight = Mathf.Lerp(layerWeight, 1, 5.5f * Time.deltaTime);
+                AnimationControl.Instance.anim.SetLayerWeight(2, layerWeight);
                 AnimationControl.Instance.anim.SetBool("StandingRifleFire", true);
 
             }
             else
             {
-                float layerWeights3 = AnimationControl.Instance.anim.GetLayerWeight(2);
-                layerWeights3 = Mathf.Lerp(layerWeights3, 0, 1.5f * Time.deltaTime);
-                AnimationControl.Instance.anim.SetLayerWeight(2, layerWeights3);
+                float layerWeight = AnimationControl.Instance.anim.GetLayerWeight(2);
+                layerWeight = Mathf.Lerp(layerWeight, 0, 1.5f * Time.deltaTime);
+                AnimationControl.Instance.anim.SetLayerWeight(2, layerWeight);
                 AnimationControl.Instance.anim.SetBool("StandingRifleFire", false);
 
             }
         }
         else
         {
-            float layerWeights3 = AnimationControl.Instance.anim.GetLayerWeight(2);
-            layerWeights3 = Mathf.Lerp(layerWeights3, 0, 1.5f * Time.deltaTime);
-            AnimationControl.Instance.anim.SetLayerWeight(2, layerWeights3);
+            float layerWeight = AnimationControl.Instance.anim.GetLayerWeight(2);
+            layerWeight = Mathf.Lerp(layerWeight, 0, 1.5f * Time.deltaTime);
+            AnimationControl.Instance.anim.SetLayerWeight(2, layerWeight);
             AnimationControl.Instance.anim.SetBool("StandingRifleFire", false);
         }
 
@@ -189,8 +189,8 @@ public class HandleShooting : MonoBehaviour {
                         // The casing is spawned at trigger time even when Fire is delayed. It uses
                         // the current weapon's casingPrefab, not this component's casingPrefab
                         // field.
-                        GameObject c = Instantiate(weaponManager.ReturnCurrentWeapon().casingPrefab.gameObject, caseSpawn.position, caseSpawn.rotation) as GameObject;
-                        Rigidbody rb = c.GetComponent<Rigidbody>();
+                        GameObject casing = Instantiate(weaponManager.ReturnCurrentWeapon().casingPrefab.gameObject, caseSpawn.position, caseSpawn.rotation);
+                        Rigidbody rb = casing.GetComponent<Rigidbody>();
 
                         // Chooses the ejection strength at random. One factor scales the
                         // sideways-up push and the spin alike.
@@ -199,40 +199,40 @@ public class HandleShooting : MonoBehaviour {
                         if (rand == 0)
                         {
                             rb.AddForce(transform.right.normalized * 1.8f + Vector3.up * 1.8f, ForceMode.Impulse);
-                            rb.AddRelativeTorque(c.transform.right * 1.8f, ForceMode.Impulse);
+                            rb.AddRelativeTorque(casing.transform.right * 1.8f, ForceMode.Impulse);
                         }
                         else if (rand == 1)
                         {
                             rb.AddForce(transform.right.normalized * 1.3f + Vector3.up * 1.3f, ForceMode.Impulse);
-                            rb.AddRelativeTorque(c.transform.right * 1.3f, ForceMode.Impulse);
+                            rb.AddRelativeTorque(casing.transform.right * 1.3f, ForceMode.Impulse);
                         }
                         else if (rand == 2)
                         {
                             rb.AddForce(transform.right.normalized * 2f + Vector3.up * 2f, ForceMode.Impulse);
-                            rb.AddRelativeTorque(c.transform.right * 2f, ForceMode.Impulse);
+                            rb.AddRelativeTorque(casing.transform.right * 2f, ForceMode.Impulse);
                         }
                         else if (rand == 3)
                         {
                             rb.AddForce(transform.right.normalized * 1.5f + Vector3.up * 1.5f, ForceMode.Impulse);
-                            rb.AddRelativeTorque(c.transform.right * 1.5f, ForceMode.Impulse);
+                            rb.AddRelativeTorque(casing.transform.right * 1.5f, ForceMode.Impulse);
                         }
 
-                        // a is true when the IK was not yet in its aim pose before this shot. Fire
-                        // then waits 0.3 s after the IK switches to the aim holder; otherwise it
-                        // fires at once.
-                        bool a = false;
+                        // wasLowered is true when the IK was not yet in its aim pose before this
+                        // shot. Fire then waits 0.3 s after the IK switches to the aim holder;
+                        // otherwise it fires at once.
+                        bool wasLowered = false;
 
                         if (IK_Handler_Player.TargetWieghtInverse == false)
-                            a = true;
+                            wasLowered = true;
                         else
-                            a = false;
+                            wasLowered = false;
 
                         IK_Handler_Player.TargetWieghtInverse = true;
                         IK_Handler_Player.Instance.RightShoulderIkHandler = WeaponManager.Instance.newWeapon.ikHolder.transform.GetChild(0).gameObject;
                         IK_Handler_Player.Instance.LeftShoulderIkHandler = WeaponManager.Instance.newWeapon.ikHolder.transform.GetChild(1).gameObject;
                         IK_Handler_Player.Instance.init();
 
-                        if (a)
+                        if (wasLowered)
                             Invoke("Fire", 0.3f);
                         else
                             Invoke("Fire", 0);
@@ -254,26 +254,26 @@ public class HandleShooting : MonoBehaviour {
                             if (carryingAmmo > 0)
                             {
                                 State.Reloading = true;
-                                int a = 0;
+                                int loaded = 0;
                                 // Loads the smaller of a full magazine and the spare ammo. The
                                 // magazine is empty here, so nothing goes back into the pool. With
                                 // magazine 30 and 90 carried, 30 are loaded and 60 remain; with 12
                                 // carried, 12 are loaded and 0 remain.
                                 if (magazineBullets < carryingAmmo)
                                 {
-                                    a = magazineBullets;
+                                    loaded = magazineBullets;
                                 }
                                 else
                                 {
-                                    a = carryingAmmo;
+                                    loaded = carryingAmmo;
                                 }
-                                carryingAmmo = carryingAmmo - (a);
+                                carryingAmmo = carryingAmmo - loaded;
                                 // The weapon record and the local fields are written together, and
                                 // the UI shows loaded/carried.
-                                weaponManager.ReturnCurrentWeapon().weaponStats.curBullets = a;
+                                weaponManager.ReturnCurrentWeapon().weaponStats.curBullets = loaded;
                                 weaponManager.ReturnCurrentWeapon().carryingAmmo = carryingAmmo;
                                 CanvasWeaponText.GetComponent<Text>().text = WeaponManager.Instance.ReturnCurrentWeapon().weaponStats.curBullets + "/" + WeaponManager.Instance.ReturnCurrentWeapon().carryingAmmo;
-                                curBullets = a;
+                                curBullets = loaded;
                             }
                             else
                             {
@@ -356,13 +356,13 @@ public class HandleShooting : MonoBehaviour {
         // Measured from a point 100 units ahead of the screen centre back to the rocket model, so
         // the rocket faces along its reverse, toward that point.
         direction = (RPGModel.transform.position - Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 100)));
-        GameObject b = Instantiate(RPGPrefab, weaponManager.ReturnCurrentWeapon().bulletSpawner.transform.position, Quaternion.LookRotation(-direction)) as GameObject;
-        if(b.GetComponent<Rigidbody>())
+        GameObject rocket = Instantiate(RPGPrefab, weaponManager.ReturnCurrentWeapon().bulletSpawner.transform.position, Quaternion.LookRotation(-direction));
+        if(rocket.GetComponent<Rigidbody>())
         {
             // AddForce in the default Force mode, applied once, acts for a single physics step.
             // With a 0.02 s fixed step this amounts to an impulse of 2000 × 0.02 = 40 along the
             // camera's forward.
-            b.GetComponent<Rigidbody>().AddForce(Camera.main.transform.forward * 2000);
+            rocket.GetComponent<Rigidbody>().AddForce(Camera.main.transform.forward * 2000);
         }
         emptyGun = false;
         characterAudioManager.gunSounds = GunSound;
@@ -440,20 +440,20 @@ public class HandleShooting : MonoBehaviour {
                     if (carryingAmmo > 0)
                     {
                         State.Reloading = true;
-                        int a = 0;
+                        int loaded = 0;
                         if (magazineBullets < carryingAmmo)
                         {
-                            a = magazineBullets;
+                            loaded = magazineBullets;
                         }
                         else
                         {
-                            a = carryingAmmo;
+                            loaded = carryingAmmo;
                         }
-                        carryingAmmo = carryingAmmo - (a);
-                        weaponManager.ReturnCurrentWeapon().weaponStats.curBullets = a;
+                        carryingAmmo = carryingAmmo - loaded;
+                        weaponManager.ReturnCurrentWeapon().weaponStats.curBullets = loaded;
                         weaponManager.ReturnCurrentWeapon().carryingAmmo = carryingAmmo;
                         CanvasWeaponText.GetComponent<Text>().text = WeaponManager.Instance.ReturnCurrentWeapon().weaponStats.curBullets + "/" + WeaponManager.Instance.ReturnCurrentWeapon().carryingAmmo;
-                        curBullets = a;
+                        curBullets = loaded;
                     }
                     else
                     {
@@ -757,7 +757,7 @@ public class HandleShooting : MonoBehaviour {
                 }
             }
 
-            else if (hit.transform.gameObject.gameObject.name == "mixamorig:Head" && hit.transform.root.gameObject.GetComponent<CharacterStats>() && !hit.transform.root.gameObject.GetComponent<CharacterStats>().DogAttacking && (hit.transform.root.GetComponent<CharacterStats>().health > 0f))
+            else if (hit.transform.gameObject.name == "mixamorig:Head" && hit.transform.root.gameObject.GetComponent<CharacterStats>() && !hit.transform.root.gameObject.GetComponent<CharacterStats>().DogAttacking && (hit.transform.root.GetComponent<CharacterStats>().health > 0f))
             {
                 PlayerAutoTargetSight.Instance.DisableAutoTarget();
                 if (hit.transform.root.GetComponent<CharacterStats>().MainObjective)
@@ -786,7 +786,7 @@ public class HandleShooting : MonoBehaviour {
                 }
                 RemoveFromDogSigth(hit.transform.root.gameObject);
             }
-            else if (hit.transform.gameObject.gameObject.layer == 28)
+            else if (hit.transform.gameObject.layer == 28)
             {
                 // Layer 28 is a turret operator. The Turret on the grandparent is removed and the
                 // object is ragdolled, then destroyed 14 s later. This kill counts toward
@@ -818,7 +818,7 @@ public class HandleShooting : MonoBehaviour {
 
                 Destroy(hit.transform.gameObject, 14);
             }
-            else if (hit.transform.gameObject.gameObject.layer == 29)
+            else if (hit.transform.gameObject.layer == 29)
             {
                 // A layer-29 turret is disabled without counting toward any objective. Auto-target
                 // is only dropped if it was locked on this object.
@@ -832,7 +832,7 @@ public class HandleShooting : MonoBehaviour {
                 Destroy(hit.transform.gameObject, 14);
             }
 
-            else if (hit.transform.gameObject.gameObject.tag == "Flesh" && hit.transform.root.gameObject.GetComponent<CharacterStats>() && !hit.transform.root.gameObject.GetComponent<CharacterStats>().DogAttacking && (hit.transform.root.GetComponent<CharacterStats>().health > 0f))
+            else if (hit.transform.gameObject.tag == "Flesh" && hit.transform.root.gameObject.GetComponent<CharacterStats>() && !hit.transform.root.gameObject.GetComponent<CharacterStats>().DogAttacking && (hit.transform.root.GetComponent<CharacterStats>().health > 0f))
             {
                 if (hit.transform.root.GetComponent<CharacterStats>().MainObjective)
                 {
@@ -925,26 +925,26 @@ public class HandleShooting : MonoBehaviour {
         }
         // Every shot, hit or miss, alerts unalerted enemies around the player and retargets nearby
         // turrets. The radius follows the same level list used elsewhere.
-        Collider[] colliders2;
+        Collider[] aroundPlayer;
         if (PlayerPrefs.GetInt("LevelSelected") == 1 || PlayerPrefs.GetInt("LevelSelected") == 2 ||
             PlayerPrefs.GetInt("LevelSelected") == 5 || PlayerPrefs.GetInt("LevelSelected") == 6
             || PlayerPrefs.GetInt("LevelSelected") == 9 || PlayerPrefs.GetInt("LevelSelected") == 10 ||
             PlayerPrefs.GetInt("LevelSelected") == 13 || PlayerPrefs.GetInt("LevelSelected") == 14 ||
             PlayerPrefs.GetInt("LevelSelected") == 16)
         {
-            colliders2 = Physics.OverlapSphere(transform.position, 20);
+            aroundPlayer = Physics.OverlapSphere(transform.position, 20);
         }
         else
         {
-            colliders2 = Physics.OverlapSphere(transform.position, 28);
+            aroundPlayer = Physics.OverlapSphere(transform.position, 28);
         }
 
 
-        for (int j = 0; j < colliders2.Length; j++)
+        for (int j = 0; j < aroundPlayer.Length; j++)
         {
-            if (colliders2[j].transform.GetComponent<CharacterStats>() && !colliders2[j].transform.GetComponent<CharacterStats>().alert && colliders2[j].transform.GetComponent<EnemyAI>())
+            if (aroundPlayer[j].transform.GetComponent<CharacterStats>() && !aroundPlayer[j].transform.GetComponent<CharacterStats>().alert && aroundPlayer[j].transform.GetComponent<EnemyAI>())
             {
-                EnemyAI enemyAI = colliders2[j].transform.GetComponent<EnemyAI>();
+                EnemyAI enemyAI = aroundPlayer[j].transform.GetComponent<EnemyAI>();
 
                 enemyAI.transform.GetComponent<CharacterStats>().alert = true;
                 enemyAI.transform.GetComponent<CharacterStats>().alertLevel = 100;
@@ -952,9 +952,9 @@ public class HandleShooting : MonoBehaviour {
                 enemyAI.AI_State_Chase();
 
             }
-            else if (colliders2[j].transform.GetComponent<Turret>())
+            else if (aroundPlayer[j].transform.GetComponent<Turret>())
             {
-                colliders2[j].transform.GetComponent<Turret>().target = transform;
+                aroundPlayer[j].transform.GetComponent<Turret>().target = transform;
             }
 
         }
@@ -1147,25 +1147,25 @@ public class HandleShooting : MonoBehaviour {
             if (carryingAmmo > 0)
             {
                 State.Reloading = true;
-                int a = 0;
+                int loaded = 0;
                 if (magazineBullets < carryingAmmo)
                 {
-                    a = magazineBullets;
+                    loaded = magazineBullets;
                 }
                 else
                 {
                     int TotalToFill = weaponManager.ReturnCurrentWeapon().weaponStats.maxBullets - weaponManager.ReturnCurrentWeapon().weaponStats.curBullets;
 
                     // Fills what the magazine lacks, as far as the carried rounds go.
-                    a = weaponManager.ReturnCurrentWeapon().weaponStats.curBullets + Mathf.Min(TotalToFill, carryingAmmo);
+                    loaded = weaponManager.ReturnCurrentWeapon().weaponStats.curBullets + Mathf.Min(TotalToFill, carryingAmmo);
                 }
 
-                carryingAmmo = TotalBullets - a;
+                carryingAmmo = TotalBullets - loaded;
 
-                weaponManager.ReturnCurrentWeapon().weaponStats.curBullets = a;
+                weaponManager.ReturnCurrentWeapon().weaponStats.curBullets = loaded;
                 weaponManager.ReturnCurrentWeapon().carryingAmmo = carryingAmmo;
                 CanvasWeaponText.GetComponent<Text>().text = WeaponManager.Instance.ReturnCurrentWeapon().weaponStats.curBullets + "/" + WeaponManager.Instance.ReturnCurrentWeapon().carryingAmmo;
-                curBullets = a;
+                curBullets = loaded;
             }
             else
             {
