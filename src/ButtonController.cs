@@ -124,23 +124,23 @@ public class ButtonController : MonoBehaviour
 	{
 		// The loop counts AvailableWeapons but reads the limits from Weapons at the same index.
 		// The two lists must line up index for index, and Weapons must be at least as long.
-		for(int i=0;i<WeaponManager.Instance.GetComponent<WeaponManager> ().AvailableWeapons.Count;i++)
+		for(int i=0;i<WeaponManager.Instance.AvailableWeapons.Count;i++)
 		{
-			int maxBullets = WeaponManager.Instance.GetComponent<WeaponManager> ().Weapons [i].weaponStats.maxBullets;
-			int MaxAmmo = WeaponManager.Instance.GetComponent<WeaponManager> ().Weapons [i].maxAmmo;
+			int maxBullets = WeaponManager.Instance.Weapons [i].weaponStats.maxBullets;
+			int MaxAmmo = WeaponManager.Instance.Weapons [i].maxAmmo;
 			// The "Bozoka" weapon gets exactly one loaded and one carried round, and its RPG model
 			// is shown again.
-			if(WeaponManager.Instance.GetComponent<WeaponManager> ().AvailableWeapons [i].weaponID!="Bozoka"){
-				WeaponManager.Instance.GetComponent<WeaponManager> ().AvailableWeapons [i].weaponStats.curBullets = maxBullets;
-				WeaponManager.Instance.GetComponent<WeaponManager> ().AvailableWeapons [i].carryingAmmo = MaxAmmo;
+			if(WeaponManager.Instance.AvailableWeapons [i].weaponID!="Bozoka"){
+				WeaponManager.Instance.AvailableWeapons [i].weaponStats.curBullets = maxBullets;
+				WeaponManager.Instance.AvailableWeapons [i].carryingAmmo = MaxAmmo;
 		}
 			else{
-				WeaponManager.Instance.GetComponent<WeaponManager> ().AvailableWeapons [i].weaponStats.curBullets = 1;
-				WeaponManager.Instance.GetComponent<WeaponManager> ().AvailableWeapons [i].carryingAmmo = 1;
+				WeaponManager.Instance.AvailableWeapons [i].weaponStats.curBullets = 1;
+				WeaponManager.Instance.AvailableWeapons [i].carryingAmmo = 1;
 				HandleShooting.Instance.RPGModel.gameObject.SetActive(true);
 			}
 		}
-		WeaponManager.Instance.GetComponent<WeaponManager> ().UpdateCanvasBullets ();
+		WeaponManager.Instance.UpdateCanvasBullets ();
 	}
 	public void NextButton()
 	{
@@ -217,26 +217,26 @@ public class ButtonController : MonoBehaviour
 				// Second pass uses a 5-unit radius and can hit the player. The else-if chain
 				// applies only the first matching branch per collider, PlayerHealth first.
 				// Anything already killed above and inside 5 units gets health -1 again.
-				Collider[] hitColliders123 = Physics.OverlapSphere (Bombs [m].transform.position, 5);
-				for (int t = 0; t < hitColliders123.Length; t++) {
-					if (hitColliders123 [t].GetComponent<PlayerHealth> ()) {
-						hitColliders123 [t].GetComponent<PlayerHealth> ().HealthBar.fillAmount = 0;
-						hitColliders123 [t].GetComponent<PlayerHealth> ().Died ();
-					}else if(hitColliders123 [t].GetComponent<CharacterStats> ()){
-						if(hitColliders123 [t].GetComponent<AlliesBehavior>()){
-							hitColliders123 [t].GetComponent<AlliesBehavior> ().AlertEveryoneInsideRangeTowardsPlayer (40, PlayerControl.Instance.GetComponent<CharacterStats> ());
+				Collider[] closeColliders = Physics.OverlapSphere (Bombs [m].transform.position, 5);
+				for (int t = 0; t < closeColliders.Length; t++) {
+					if (closeColliders [t].GetComponent<PlayerHealth> ()) {
+						closeColliders [t].GetComponent<PlayerHealth> ().HealthBar.fillAmount = 0;
+						closeColliders [t].GetComponent<PlayerHealth> ().Died ();
+					}else if(closeColliders [t].GetComponent<CharacterStats> ()){
+						if(closeColliders [t].GetComponent<AlliesBehavior>()){
+							closeColliders [t].GetComponent<AlliesBehavior> ().AlertEveryoneInsideRangeTowardsPlayer (40, PlayerControl.Instance.GetComponent<CharacterStats> ());
 						}
-						hitColliders123[t].GetComponent<CharacterStats> ().health = -1;
-					} else if (hitColliders123 [t].GetComponent<ModelDestroy> ()) {
-						hitColliders123 [t].GetComponent<ModelDestroy> ().DestroyModel ();
-					}else if (hitColliders123 [t].GetComponent<DestroyTank> ()) {
-						hitColliders123 [t].GetComponent<DestroyTank> ().DestroyedTank ();
-						if (hitColliders123 [t].GetComponentInChildren<RagdollEnable> ()) {
-							hitColliders123 [t].GetComponentInChildren<RagdollEnable> ().EnableRagdoll ();
+						closeColliders[t].GetComponent<CharacterStats> ().health = -1;
+					} else if (closeColliders [t].GetComponent<ModelDestroy> ()) {
+						closeColliders [t].GetComponent<ModelDestroy> ().DestroyModel ();
+					}else if (closeColliders [t].GetComponent<DestroyTank> ()) {
+						closeColliders [t].GetComponent<DestroyTank> ().DestroyedTank ();
+						if (closeColliders [t].GetComponentInChildren<RagdollEnable> ()) {
+							closeColliders [t].GetComponentInChildren<RagdollEnable> ().EnableRagdoll ();
 						}
 					}
-					else if(hitColliders123 [t].GetComponent<RagdollEnable> ()){
-						hitColliders123 [t].GetComponent<RagdollEnable> ().EnableRagdoll ();
+					else if(closeColliders [t].GetComponent<RagdollEnable> ()){
+						closeColliders [t].GetComponent<RagdollEnable> ().EnableRagdoll ();
 					}
 				}
 				// Deactivating does not move the transform, so the explosion effect still spawns
@@ -342,12 +342,12 @@ public class ButtonController : MonoBehaviour
 	public void TimeButton()
 	{
 
-		string Text = TimeButtonObj.transform.GetChild (0).GetComponent<Text>().text;
+		string chargesText = TimeButtonObj.transform.GetChild (0).GetComponent<Text>().text;
 		// The child text holds the remaining charges, and int.Parse throws if it is not an
 		// integer. A charge is spent only when starting, e.g. "2" becomes "1". Stopping is free.
 		// At 0 the button can still end an active slow motion.
-		int TextStringConvertToInt = int.Parse (Text);
-		if (TextStringConvertToInt > 0) {
+		int charges = int.Parse (chargesText);
+		if (charges > 0) {
 			if (TimeSlow == false) {
 				if (TutorialHandling.Instance != null) {
 					if (TutorialHandling.Instance.SlowMotion) {
@@ -356,8 +356,8 @@ public class ButtonController : MonoBehaviour
 						TutorialHandling.Instance.OnlyOnceTrue ();
 					}
 				}
-				TextStringConvertToInt--;
-				TimeButtonObj.transform.GetChild (0).GetComponent<Text> ().text = TextStringConvertToInt.ToString ();
+				charges--;
+				TimeButtonObj.transform.GetChild (0).GetComponent<Text> ().text = charges.ToString ();
 
 				TImeSlowButtonPressed = true;
 				TimeSlowFunction ();
