@@ -72,19 +72,19 @@ public class SoundEffectsHelper : MonoBehaviour
 		MakeSound (Die3);
 	}
 	public void EnemyFireEffect(){
-		MakeSound2 (EnemyFire);
+		MakeEnemySound (EnemyFire);
 	}
 	public void OpenFireEffect(){
-		MakeSound2 (OpenFire);
+		MakeEnemySound (OpenFire);
 	}
 	public void GetDownEffect(){
-		MakeSound2 (GetDown);
+		MakeEnemySound (GetDown);
 	}
 	public void GoThereEffect(){
-		MakeSound2 (GoThere);
+		MakeEnemySound (GoThere);
 	}
 	public void CircleParameterEffect(){
-		MakeSound2 (CircleParameter);
+		MakeEnemySound (CircleParameter);
 	}
 	public void Destroy1Effect(){
 		MakeSound (Destroy1);
@@ -205,7 +205,7 @@ public class SoundEffectsHelper : MonoBehaviour
 		}
 		AudioSource.PlayClipAtPoint (originalClip, transform.position,Volume);
 	}
-	void MakeSound2(AudioClip originalClip){
+	void MakeEnemySound(AudioClip originalClip){
 		// The cooldown restarts even when the sound is skipped, so repeated calls keep pushing the
 		// re-enable later.
 		HandlingEnemySounds (originalClip);
@@ -234,10 +234,10 @@ public class SoundEffectsHelper : MonoBehaviour
 	public void HandlingEnemySounds(AudioClip originalClip){
 		// The delay cycles through 2, 3 and 4 seconds. CancelInvoke leaves only the newest pending
 		// re-enable.
-		if (random==0) {
+		if (enemySoundTurn==0) {
 			CancelInvoke ("EnableEnemySounds");
 			Invoke ("EnableEnemySounds", 2);
-		} else if (random==1) {
+		} else if (enemySoundTurn==1) {
 			CancelInvoke ("EnableEnemySounds");
 			Invoke ("EnableEnemySounds", 3);
 		}else  {
@@ -245,9 +245,9 @@ public class SoundEffectsHelper : MonoBehaviour
 			Invoke ("EnableEnemySounds", 4);
 		}
 		// This counter is shared with DifferentEnemySound, so both advance the same value.
-		random++;
-		if (random > 2) {
-			random = 0;
+		enemySoundTurn++;
+		if (enemySoundTurn > 2) {
+			enemySoundTurn = 0;
 		}
 	}
 
@@ -255,23 +255,23 @@ public class SoundEffectsHelper : MonoBehaviour
 		EnemySounds = true;
 	}
 
-	int random=0;
+	int enemySoundTurn=0;
 	public void DifferentEnemySound(){
 		// Cycles through GetDown, GoThere, CircleParameter and OpenFire, and does nothing while
 		// enemy sounds are muted.
 		if (EnemySounds) {
-			if (random == 0) {
+			if (enemySoundTurn == 0) {
 				SoundEffectsHelper.Instance.GetDownEffect ();
-				random = 1;
-			} else if (random == 1) {
+				enemySoundTurn = 1;
+			} else if (enemySoundTurn == 1) {
 				SoundEffectsHelper.Instance.GoThereEffect ();
-				random = 2;
-			} else if (random == 2) {
+				enemySoundTurn = 2;
+			} else if (enemySoundTurn == 2) {
 				SoundEffectsHelper.Instance.CircleParameterEffect ();
-				random = 3;
+				enemySoundTurn = 3;
 			}else{
 				SoundEffectsHelper.Instance.OpenFireEffect ();
-				random = 0;
+				enemySoundTurn = 0;
 			}
 		}
 	}
@@ -279,16 +279,16 @@ public class SoundEffectsHelper : MonoBehaviour
 		CancelInvoke ("DifferentEnemySound");
 	}
 
-	int random1=0;
+	int openFireTurn=0;
 	public void DifferentEnemySound2(){
-		if (random1 == 0) {
+		if (openFireTurn == 0) {
 			SoundEffectsHelper.Instance.OpenFireEffect ();
 		} else {
 			SoundEffectsHelper.Instance.OpenFireEffect ();
 		}
-		random1++;
-		if (random1 > 1) {
-			random1 = 0;
+		openFireTurn++;
+		if (openFireTurn > 1) {
+			openFireTurn = 0;
 		}
 		// Each call schedules its own re-enable after 25 seconds, and earlier pending ones are not
 		// cancelled.
