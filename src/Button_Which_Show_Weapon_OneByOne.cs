@@ -593,14 +593,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
     void LoadLevelFunc() {
         SoundEffectsHelper.Instance.ButtonClickSoundEffect();
         // Weapon must hold at least eight entries, or these indexes throw.
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
+        Weapon[7].SetActive(false);
 
         // This guard only allows an empty array. A non-empty ButtonWeaponObj must have at least
         // eight entries.
@@ -638,14 +638,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
         // Each method sets the counter itself, so a direct thumbnail click keeps Next, Previous
         // and the confirm buttons in step with what is on show.
         CounterForWeapon = 0;
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
-        Weapon[0].gameObject.transform.gameObject.SetActive(true);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
+        Weapon[7].SetActive(false);
+        Weapon[0].SetActive(true);
+        Weapon[1].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
 
         // Every ButtonWeaponObj entry needs an Image component. Green marks the current index and
         // all the others go back to white, so exactly one thumbnail is highlighted.
@@ -695,14 +695,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(true);
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
+        Weapon[7].SetActive(false);
+        Weapon[1].SetActive(true);
+        Weapon[0].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
     }
 
 
@@ -734,14 +734,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(true);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
+        Weapon[7].SetActive(false);
+        Weapon[2].SetActive(true);
+        Weapon[1].SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
     }
 
     public void Weapon4Active() {
@@ -773,14 +773,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(true);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
+        Weapon[7].SetActive(false);
+        Weapon[3].SetActive(true);
+        Weapon[2].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
     }
 
     public void Weapon5Active() {
@@ -812,14 +812,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(true);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
+        Weapon[7].SetActive(false);
+        Weapon[4].SetActive(true);
+        Weapon[2].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
     }
 
     public void Weapon6Active() {
@@ -851,14 +851,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(true);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
+        Weapon[7].SetActive(false);
+        Weapon[5].SetActive(true);
+        Weapon[4].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[6].SetActive(false);
     }
 
     public void Weapon7Active() {
@@ -890,14 +890,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(true);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
+        Weapon[7].SetActive(false);
+        Weapon[6].SetActive(true);
+        Weapon[5].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[3].SetActive(false);
     }
 
     public void Weapon8Active() {
@@ -929,14 +929,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[7].gameObject.transform.gameObject.SetActive(true);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
+        Weapon[7].SetActive(true);
+        Weapon[6].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[3].SetActive(false);
     }
 
 
@@ -967,14 +967,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[0].gameObject.transform.gameObject.SetActive(true);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
+        Weapon[0].SetActive(true);
+        Weapon[1].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
+        Weapon[7].SetActive(false);
     }
 
     public void SWeapon2Active() {
@@ -1005,14 +1005,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(true);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[1].SetActive(true);
+        Weapon[2].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
+        Weapon[7].SetActive(false);
     }
 
 
@@ -1045,14 +1045,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(true);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[2].SetActive(true);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
+        Weapon[7].SetActive(false);
     }
 
     public void SWeapon4Active() {
@@ -1084,14 +1084,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(true);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[3].SetActive(true);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
+        Weapon[7].SetActive(false);
     }
 
     public void SWeapon5Active() {
@@ -1123,14 +1123,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(true);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(true);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
+        Weapon[7].SetActive(false);
     }
 
     public void SWeapon6Active() {
@@ -1162,14 +1162,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(true);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(true);
+        Weapon[6].SetActive(false);
+        Weapon[7].SetActive(false);
     }
 
     public void SWeapon7Active() {
@@ -1201,14 +1201,14 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(true);
-        Weapon[7].gameObject.transform.gameObject.SetActive(false);
+        Weapon[0].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(true);
+        Weapon[7].SetActive(false);
     }
 
     public void SWeapon8Active() {
@@ -1240,13 +1240,13 @@ public class Button_Which_Show_Weapon_OneByOne : MonoBehaviour {
 
         }
 
-        Weapon[0].gameObject.transform.gameObject.SetActive(false);
-        Weapon[1].gameObject.transform.gameObject.SetActive(false);
-        Weapon[2].gameObject.transform.gameObject.SetActive(false);
-        Weapon[3].gameObject.transform.gameObject.SetActive(false);
-        Weapon[4].gameObject.transform.gameObject.SetActive(false);
-        Weapon[5].gameObject.transform.gameObject.SetActive(false);
-        Weapon[6].gameObject.transform.gameObject.SetActive(false);
-        Weapon[7].gameObject.transform.gameObject.SetActive(true);
+        Weapon[0].SetActive(false);
+        Weapon[1].SetActive(false);
+        Weapon[2].SetActive(false);
+        Weapon[3].SetActive(false);
+        Weapon[4].SetActive(false);
+        Weapon[5].SetActive(false);
+        Weapon[6].SetActive(false);
+        Weapon[7].SetActive(true);
     }
 }

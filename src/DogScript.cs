@@ -308,7 +308,7 @@ public class DogScript : MonoBehaviour
             {
                 // Clears the player's auto target when it is this enemy, so the camera stops
                 // turning toward it.
-                if (PlayerAutoTargetSight.Instance.AutoTargetObj == Target.transform.gameObject)
+                if (PlayerAutoTargetSight.Instance.AutoTargetObj == Target)
                 {
                     PlayerAutoTargetSight.Instance.DisableAutoTarget();
                 }

@@ -60,9 +60,9 @@ public class TempGameManager : MonoBehaviour {
 	/// itself. Children that are inactive at call time are not found and stay unchanged.
 	/// </summary>
 	void TurnToStatic(GameObject obj){
-		MeshCollider[] chile = obj.GetComponentsInChildren<MeshCollider>();
-		for (int i = 0; i < chile.Length; i++) {
-			chile[i].transform.gameObject.isStatic =  true;
+		MeshCollider[] colliders = obj.GetComponentsInChildren<MeshCollider>();
+		for (int i = 0; i < colliders.Length; i++) {
+			colliders[i].gameObject.isStatic =  true;
 		}
 	}
 	void TurnToStatic(){
