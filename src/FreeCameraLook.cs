@@ -74,7 +74,6 @@ public class FreeCameraLook : Pivot
             // target's side and the Lerp eases the yaw after it. A target on the right adds +1
             // each frame.
             lookAngle += AngleDir(transform.forward, nd);
-            Quaternion lookDirection = Quaternion.LookRotation(nd);
             Vector3 rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0f, lookAngle, 0f), Time.deltaTime * turnSpeed).eulerAngles;
             transform.rotation = Quaternion.Euler(0f, rotation.y, 0f);
             print("ONLY ONCE 2");

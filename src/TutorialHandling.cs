@@ -277,7 +277,7 @@ public class TutorialHandling : MonoBehaviour
             {
                 // The fire button is hidden for the dog step and shown again in the slow-motion
                 // step.
-                TutorialObjs[2].transform.gameObject.SetActive(false);
+                TutorialObjs[2].SetActive(false);
                
                
                 // The enemy is activated before the dog is placed beside the player for the
@@ -305,9 +305,7 @@ public class TutorialHandling : MonoBehaviour
                     Speaker.Speak(Text[7], null, null, true, 1, 1, 1, "");
                 }
                 TutorialObjs[5].GetComponent<Animator>().enabled = false;
-                Color dogcolor = TutorialObjs[5].gameObject.GetComponent<Image>().color;
-                dogcolor = Color.white;
-                TutorialObjs[5].gameObject.GetComponent<Image>().color = dogcolor;
+                TutorialObjs[5].gameObject.GetComponent<Image>().color = Color.white;
                 TutorialObjs[6].GetComponent<Animator>().enabled = true;
                 OnlyOnce = false;
             }
@@ -316,8 +314,8 @@ public class TutorialHandling : MonoBehaviour
         {
             if ((OnlyOnce))
             {
-                TutorialObjs[2].transform.gameObject.SetActive(true);
-                TutorialObjs[2].transform.gameObject.SetActive(true);
+                TutorialObjs[2].SetActive(true);
+                TutorialObjs[2].SetActive(true);
                 Text[8] = GetComponent<Localize>().LocalizeText("pressslowbutton");
                 TextObj.GetComponent<TypeWriterEffect>().ShowText(Text[8], TextObj.GetComponent<Text>());
                 if (Localize.currentLanguage == "English")
