@@ -69,11 +69,11 @@ public class FreeCameraLook : Pivot
         else if (OnlyOnce2 == true)
         {
             //Here we turn the rig towards the auto target
-            Vector3 nd = PlayerAutoTargetSight.Instance.AutoTargetObj.transform.position - transform.position;
+            Vector3 toTarget = PlayerAutoTargetSight.Instance.AutoTargetObj.transform.position - transform.position;
             // AngleDir returns only +1 or -1, so lookAngle moves one degree per frame toward the
             // target's side and the Lerp eases the yaw after it. A target on the right adds +1
             // each frame.
-            lookAngle += AngleDir(transform.forward, nd);
+            lookAngle += AngleDir(transform.forward, toTarget);
             Vector3 rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0f, lookAngle, 0f), Time.deltaTime * turnSpeed).eulerAngles;
             transform.rotation = Quaternion.Euler(0f, rotation.y, 0f);
             print("ONLY ONCE 2");
