@@ -24,9 +24,9 @@ public class DogScript : MonoBehaviour
     public static DogScript Instance;
     public bool TargetToPlayer;          //This for return to player
 
-    private bool OnlyOnceSound = true;
+    private bool OnlyOnceBarkSound = true;
 
-    private bool OnlyOnceSound2 = true;
+    private bool OnlyOnceBiteSound = true;
 
     private float DefaultSpeed;
 
@@ -174,11 +174,11 @@ public class DogScript : MonoBehaviour
 
                         // Plays the bite sound once, then a second blood burst 1.8 s later.
                         // KillEnemy re-arms the flag.
-                        if (OnlyOnceSound2)
+                        if (OnlyOnceBiteSound)
                         {
                             BloodEffect.Play();
                             SoundEffectsHelper.Instance.EnemyDogBiteSoundEffect();
-                            OnlyOnceSound2 = false;
+                            OnlyOnceBiteSound = false;
                             Invoke("BloodEffectFunc", 1.8f);
                         }
 
@@ -213,10 +213,10 @@ public class DogScript : MonoBehaviour
                         // dog, and allies within 20 units are alerted.
                         if (Vector3.Distance(transform.position, Target.transform.position) < 7)
                         {
-                            if (OnlyOnceSound)
+                            if (OnlyOnceBarkSound)
                             {
                                 SoundEffectsHelper.Instance.DogBarkSoundEffect();
-                                OnlyOnceSound = false;
+                                OnlyOnceBarkSound = false;
                             }
 
 
@@ -246,8 +246,8 @@ public class DogScript : MonoBehaviour
                         CancelInvoke("AttackFunc");
                         CancelInvoke("KillEnemy");
                         agent.stoppingDistance = DefaultStoppingDistance;
-                        OnlyOnceSound = true;
-                        OnlyOnceSound2 = true;
+                        OnlyOnceBarkSound = true;
+                        OnlyOnceBiteSound = true;
                     }
 
                 }
@@ -385,8 +385,8 @@ public class DogScript : MonoBehaviour
 
             // Goes back to following the player and re-arms the sound flags for the next attack.
             Target = Player;
-            OnlyOnceSound = true;
-            OnlyOnceSound2 = true;
+            OnlyOnceBarkSound = true;
+            OnlyOnceBiteSound = true;
         }
     }
 

@@ -20,7 +20,7 @@ public class FreeCameraLook : Pivot
     private float smoothXvelocity = 0;
     private float smoothYvelocity = 0;
     public bool OnlyOnce = true;
-    private bool OnlyOnce2 = true;
+    private bool turnToAutoTarget = true;
 
     [SerializeField] private float moveSpeed = 5;              // How fast the rig will move to keep up with target's position.
     [SerializeField] private float turnSpeed = 1.5f;           // How fast the rig will rotate from user input.
@@ -58,7 +58,7 @@ public class FreeCameraLook : Pivot
         {
             base.Update();
 
-            OnlyOnce2 = true;
+            turnToAutoTarget = true;
             OnlyOnce = true;
             base.Update();
             if (Application.isPlaying)
@@ -66,7 +66,7 @@ public class FreeCameraLook : Pivot
             if (lockCursor && Input.GetMouseButtonUp(0))
                 Cursor.lockState = CursorLockMode.Locked;
         }
-        else if (OnlyOnce2 == true)
+        else if (turnToAutoTarget == true)
         {
             //Here we turn the rig towards the auto target
             Vector3 toTarget = PlayerAutoTargetSight.Instance.AutoTargetObj.transform.position - transform.position;
@@ -85,11 +85,11 @@ public class FreeCameraLook : Pivot
     }
 
     /// <summary>
-    /// Stops turning toward the auto target until it clears and Update sets OnlyOnce2 back to true.
+    /// Stops turning toward the auto target until it clears and Update sets turnToAutoTarget again.
     /// </summary>
     public void FalseOnlyOnce()
     {
-        OnlyOnce2 = false;
+        turnToAutoTarget = false;
     }
     /// <summary>
     /// Returns +1 when targetDir lies to the right of fwd, with Y up. Mathf.Sign also gives +1 when
